@@ -1,0 +1,303 @@
+using UnityEngine;
+using System;
+using Rand = System.Random;
+using Random = UnityEngine.Random;
+public class GameSave : MonoBehaviour {
+	
+	public static void Save(int ident)
+	{
+		SaveRoleBase(ident );
+		SaveActor(ident);
+		SaveMission(ident);
+	}
+	public static void  Load(int ident)
+	{
+		LoadRoleBase(ident );
+		LoadActor(ident);
+		LoadMission(ident); 
+	}
+	public static void  LoadMap(int ident)
+	{
+		SavaLoad.LoadInt(ident,"map",ref Loading.map);
+		}
+	static void SaveRoleBase(int ident )
+		{
+		int [,]dipiLevel =Role.dipiLevel;
+		int [,]dipiPlayer =Role.dipiPlayer;
+		int [,]dipiFeng =Role.dipiFeng;
+		SavaLoad.SaveIntMulArray(ident,"DengJi",dipiLevel);
+		SavaLoad.SaveIntMulArray(ident,"GuiShu",dipiPlayer);
+		SavaLoad.SaveIntMulArray(ident,"ChaFeng",dipiFeng);
+	}
+	//存储地皮数据
+	static void LoadRoleBase(int ident)
+		{
+		SavaLoad.LoadIntMulArray(ident,"DengJi",ref Role.dipiLevel);
+		SavaLoad.LoadIntMulArray(ident,"GuiShu",ref Role.dipiPlayer);
+		SavaLoad.LoadIntMulArray(ident,"ChaFeng",ref Role.dipiFeng);
+	}
+	//读取
+	static void SaveActor(int ident)
+	{
+		for(int i =0;i<4;i++)
+		{
+			string sPr ="Actor" +i;//固定头key
+			Role role =yindong.role[i];
+			int[] xy =new int[2];
+			xy[0] =role.x;
+			xy[1] =role.y;
+			SavaLoad.SaveIntArray(ident,sPr+"xy",xy);
+			int[] arrLpro =role.arrayLProp;
+			SavaLoad.SaveIntArray(ident,sPr+"arrayLProp", arrLpro);
+			int[,] arrMulPro =role.arrayProp ;
+			SavaLoad.SaveIntMulArray(ident,sPr+"propArray", arrMulPro);
+			int r =role.isAi ? 1:0;
+			SavaLoad.SaveInt(ident,sPr+"Ai", r);
+			int fx =role.lastFx;
+			SavaLoad.SaveInt(ident,sPr+"LastFx", fx);
+			int pri =role.isPrison ?1 :0;
+			SavaLoad.SaveInt(ident,sPr+"Prison", pri);
+			int gOver =role.isGameOver?1:0;
+			SavaLoad.SaveInt(ident,sPr+"GameOver", gOver);
+			int[] HHPro =role.arrayHHProp;
+			SavaLoad.SaveIntArray(ident,sPr+"Buff", HHPro); 
+			int mon =role.GetMoney();
+			SavaLoad.SaveInt(ident,sPr+"Money", mon); 
+			int dep =role.GetDeposit();
+			SavaLoad.SaveInt(ident,sPr+"deposit", dep); 
+			int index =role.roleIndex;
+			SavaLoad.SaveInt(ident,sPr+"roleindex", index); 
+		}
+		
+	}
+	static void LoadActor(int ident)
+	{
+		for(int i =0;i<4;i++)
+		{
+			string sPr ="Actor" +i;//固定头key
+			Role role =yindong.role[i];
+			int[] xy =new int[2];
+			SavaLoad.LoadIntArray(ident,sPr+"xy",ref xy);
+			role.x =xy[0];
+			role.y =xy[1];
+			SavaLoad.LoadIntArray(ident,sPr+"arrayLProp", ref role.arrayLProp);
+			SavaLoad.LoadIntMulArray(ident,sPr+"propArray", ref role.arrayProp );
+			int r2 =0;
+			SavaLoad.LoadInt(ident,sPr+"Ai", ref r2);
+			bool r =false;
+			r =r2>0 ? true:false;
+			 role.isAi=r;
+			SavaLoad.LoadInt(ident,sPr+"LastFx", ref role.lastFx);
+			int pri2 =0;;
+			SavaLoad.LoadInt(ident,sPr+"Prison", ref pri2);
+			bool pri =false;
+			pri =pri2>0 ? true:false;
+			role.isPrison =pri;
+			int gOver2 =0;
+			SavaLoad.LoadInt(ident,sPr+"GameOver", ref gOver2);
+			bool gOver =false;
+			gOver =gOver2>0 ? true:false;
+			 role.isGameOver =gOver;
+			SavaLoad.LoadIntArray(ident,sPr+"Buff", ref role.arrayHHProp); 
+			int mon =0;
+			SavaLoad.LoadInt(ident,sPr+"Money", ref mon);
+			role.setMoney(mon); 
+		    int dep=0;;
+			SavaLoad.LoadInt(ident,sPr+"deposit", ref dep);
+			role.setDeposit(dep); 
+			SavaLoad.LoadInt(ident,sPr+"roleindex", ref role.roleIndex);
+			 
+		}
+	}
+	 public static void SaveMission( int ident) {
+		 //各实例当前回合数保存
+		int rouds = yindong.Rounds;
+		SavaLoad.SaveInt(ident, "HuiHeShu", rouds);
+		 //各实例地图
+		int map =Loading.map;
+		SavaLoad.SaveInt(ident, "map", map);
+		 int MapLevel =Role.initMap;
+		SavaLoad.SaveInt(ident, "initmap", MapLevel);
+		//当前行动人物
+	    int indexplayer = yindong.indexPlayer;	 
+		SavaLoad.SaveInt(ident, "indexPlayer", indexplayer);
+		//时间控制
+		int timenum = PlayPanelControl.ppc.timeNum;
+		SavaLoad.SaveInt(ident, "TimeNum", timenum);
+		 //保存玩家角色选择
+		int []ridenx =Loading.roleIndex;
+		SavaLoad.SaveIntArray(ident, "roleIndex", ridenx);
+		 //保存玩家初始化默认批次
+		int mosi =Loading.chushiMosi;
+		SavaLoad.SaveInt(ident, "chushiMosi", mosi);
+		 //银行资金
+		int ban =Role.Bank_Money;
+		SavaLoad.SaveInt(ident, "BankMoney", ban);
+		 //大厂大会渐涨
+    	int dcdh =yindong.yind.DCDH;
+		SavaLoad.SaveInt(ident, "DCDHJF", dcdh);
+	 }
+			 
+	 
+	 
+	  public static void LoadMission(int ident) {
+		 //各实例当前回合数保存
+        SavaLoad.LoadInt(ident, "HuiHeShu",ref yindong.Rounds);
+		SavaLoad.LoadInt(ident, "initmap",ref  Role.initMap);
+		//当前行动人物
+	 
+		SavaLoad.LoadInt(ident, "indexPlayer", ref yindong.indexPlayer);
+		//时间控制
+		SavaLoad.LoadInt(ident, "TimeNum", ref PlayPanelControl.ppc.timeNum);
+		 //保存玩家角色选择
+		SavaLoad.LoadIntArray(ident, "roleIndex", ref Loading.roleIndex);
+		 //保存玩家初始化默认批次
+		SavaLoad.LoadInt(ident, "chushiMosi", ref Loading.chushiMosi);
+		//银行资金
+		SavaLoad.LoadInt(ident, "BankMoney", ref Role.Bank_Money);
+		 //大厂大会渐涨
+		SavaLoad.LoadInt(ident, "DCDHJF", ref yindong.yind.DCDH);
+
+	 }
+	 //保存当前最后的地图
+	 public static void SaveNormalMapIndex(int index )
+	 {
+		PlayerPrefs.SetInt("NormalMapIndex", index);
+			
+	 }
+	 //读取最后地图
+	  public static int LoadNormalMapIndex()
+	 {
+		int map =	PlayerPrefs.GetInt("NormalMapIndex");
+		 return map;
+	 }
+	 //保存当前标识结束类型
+	 public static void SaveIdent(int ident )
+	 {
+		PlayerPrefs.SetInt("Ident", ident);
+			
+	 }
+	 //读取地皮标识
+	  public static int LoadIdent()
+	 {
+		int ident =	PlayerPrefs.GetInt("Ident");
+		 return ident;
+	 }
+	 //保存当前锦囊地图
+	  public static void SaveJqMap()
+	 {
+		PlayerPrefs.SetInt("JqMap", selectmap.JqMap);
+			
+	 }
+	 //读取锦囊地图
+	  public static int LoadJqMap()
+	 {
+		int map =	PlayerPrefs.GetInt("JqMap");
+		 return map;
+	 }
+	 //是否存档
+	  public static void SaveIsCundang(int ident)
+	 {
+		PlayerPrefs.SetInt(ident+"isCundang", 1);
+			
+	 }
+	 //读取存档
+	  public static int LoadIsCundang(int ident)
+	 {
+		int isLoad =	PlayerPrefs.GetInt(ident+"isCundang");
+		 return isLoad;
+	 }
+	 //保存游戏分数排行
+	 public static void SavePaiHange(paihang _pai,int datalength)
+	 {
+		paihang[] _paihang =new paihang[datalength];
+		_paihang=LoadPaiHange(datalength);
+		int myMoney =yindong.role[yindong.indexPlayer].GetPlayerZongMoney();
+		for(int i=0;i<_paihang.Length;i++)
+		{
+			if(myMoney>_paihang[i].money)
+			{
+				
+				for(int j =_paihang.Length-1;j>i;j--)
+				{
+					_paihang[j].actor=_paihang[j-1].actor;
+					_paihang[j].map=_paihang[j-1].map;
+					_paihang[j].money=_paihang[j-1].money;
+					_paihang[j].time=_paihang[j-1].time;
+				}
+				_paihang[i].actor=_pai.actor;
+				_paihang[i].map=_pai.map;
+				_paihang[i].money=_pai.money;
+				_paihang[i].time=_pai.time;
+				break;}
+			
+		}
+			
+		for(int i=0;i<datalength;i++)
+		{
+		PlayerPrefs.SetString("paihangtime"+i, _paihang[i].time);
+		PlayerPrefs.SetInt("paihangmoney"+i, _paihang[i].money);
+		PlayerPrefs.SetInt("paihangmap"+i, _paihang[i].map);
+		PlayerPrefs.SetInt("paihangactor"+i, _paihang[i].actor);	
+		}
+
+			
+
+	}
+	 //读取分数排行榜
+	  public static paihang[] LoadPaiHange(int length)
+	 {
+		paihang[] _paihang = new paihang[length];
+		
+		for(int i=0;i<length;i++)
+		{
+			_paihang[i] =new paihang();
+			_paihang[i].time =	PlayerPrefs.GetString("paihangtime"+i);
+			_paihang[i].money =	PlayerPrefs.GetInt("paihangmoney"+i);
+			_paihang[i].map =	PlayerPrefs.GetInt("paihangmap"+i);
+			_paihang[i].actor =	PlayerPrefs.GetInt("paihangactor"+i);
+
+		}
+		return _paihang;
+	 }
+	  static int partion(int[] data, int low, int high) {
+        int v = low;
+        int w = high;
+        int pivota = data[low];
+
+        while (v < w)
+        {
+            // pivotaに比較して小さいものを探す
+            while (v < w && data[w] >= pivota)
+                w--;
+
+            // 範囲を調整
+            if (v < w)
+                data[v++] = data[w];
+
+            // pivotaに比較して大きいものを探す
+            while (v < w && data[v] <= pivota)
+                v++;
+
+            // 範囲を調整
+            if (v < w)
+                data[w--] = data[v];
+        }
+
+        data[v] = pivota;
+        return v;
+    }
+    //並び替えメソッド
+     static void QuickSort(int[] data, int low, int high) {
+
+        if (low < high) {
+            // ピボットより大きい・小さい部分の２つに分ける
+            int p = partion(data, low, high);
+
+            // ２つに分けたそれぞれの部分配列.を再帰表現
+            QuickSort(data, low, p - 1);
+            QuickSort(data, p + 1, high);
+        }
+
+    }
+}
