@@ -1,0 +1,4 @@
+//角色类型
+public enum ACTORTYPE {
+	ACTOR_ZHUJUE
+}
