@@ -57,7 +57,7 @@ namespace Host
                 {
                     if (mapNum.DFGCmapGZ[o, p] != 1) continue;
                     int level = Part("dipi", mapNum.DFGCmapDP[o, p]).StateNum, owner = Part("biaojiTX", mapNum.DFGCmapDP[o, p]).StateNum;
-                    if (level > 0 || owner != 9) now["land " + o + "," + p] = "land (" + o + "," + p + "): level " + level + ", owner " + Owner(owner);
+                    now["land " + o + "," + p] = "land (" + o + "," + p + "): level " + level + ", owner " + (owner == 9 ? "none" : Owner(owner));
                 }
             IEnumerable<string> buttons = Game.VisibleObjects().Where(g => g.name.StartsWith("prop") && g.GetComponent<UIButton>() != null).Select(g => g.name);
             now["cards"] = "card buttons: " + string.Join(" ", buttons);

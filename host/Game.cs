@@ -141,7 +141,7 @@ namespace Host
             events.Clear();
             Dictionary<string, string> now = Look();
             foreach (KeyValuePair<string, string> kv in now)
-                if (!screen.TryGetValue(kv.Key, out string old) || old != kv.Value) output.WriteLine(kv.Value);
+                if (screen.TryGetValue(kv.Key, out string old) ? old != kv.Value : !kv.Value.EndsWith("level 0, owner none")) output.WriteLine(kv.Value);
             screen = now;
         }
 
@@ -151,7 +151,7 @@ namespace Host
             output.WriteLine("panels: " + string.Join(", ", VisibleObjects().Where(g => g.GetComponent<UIPanel>() != null).Select(g => g.name)));
             output.WriteLine("controls: " + string.Join(", ", VisibleObjects().Where(g => g.GetComponent<ControlBase>() != null && g.GetComponent<ControlBase>().controlIsEnabled
                 && !OnBoard(g) || g.tag == "Select").Select(g => g.name)));
-            foreach (string value in screen.Values) output.WriteLine(value);
+            foreach (string value in screen.Values.Where(v => !v.EndsWith("level 0, owner none"))) output.WriteLine(value);
             if (screen.ContainsKey("round")) Board.Draw(output);
         }
     }

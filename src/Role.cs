@@ -559,6 +559,10 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
                         chafengKa(arrayHHProp[i],ix, iy, indexPlayer);
                         arrayHHProp[i]-=1;
                         break;
+                    case 0:
+                        baoxianka(arrayHHProp[i]);
+                        arrayHHProp[i]-=1;
+                        break;
                         
                 }
 

@@ -36,7 +36,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "dafuweng", "PlayerPrefs.json");
+        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "dafuweng", "PlayerPrefs.json");
         static Dictionary<string, int> ints;
         static Dictionary<string, string> strings;
 

@@ -389,8 +389,8 @@ public class store : MonoBehaviour
             //store里面就一个 固定+随机 就只能出现一个的
             yindong.role[index].addProp(maiProp[j]);
             yindong.role[index].arrayPropPl();
-            yindong.role[index].jianqian(moneyProp[j]);
-            Role.Bank_Money += moneyProp[j];
+            yindong.role[index].jianqian(moneyProp[maiProp[j]]);
+            Role.Bank_Money += moneyProp[maiProp[j]];
         }
         yindong.role[index].addProp(maiProp[maiProp.Length-1]);
         yindong.role[index].arrayPropPl();

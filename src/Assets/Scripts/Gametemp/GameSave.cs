@@ -106,6 +106,8 @@ public class GameSave : MonoBehaviour {
 			SavaLoad.LoadInt(ident,sPr+"deposit", ref dep);
 			role.setDeposit(dep); 
 			SavaLoad.LoadInt(ident,sPr+"roleindex", ref role.roleIndex);
+			role.roleName = duihuaText.roleName[role.roleIndex];
+			role.arrayPropPl();
 			 
 		}
 	}

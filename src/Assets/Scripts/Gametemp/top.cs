@@ -8,6 +8,13 @@ public class top : MonoBehaviour {
 
 	void Start () {
 		tp = this;
+		GetComponentInChildren<UIBtnChangePanel>().SetValueChangedDelegate(back);
+	}
+
+	//返回主菜单,字幕继续滚动
+	void back(IUIObject obj)
+	{
+		gundongText.isMain = true;
 	}
 
 	public void setTopHD()

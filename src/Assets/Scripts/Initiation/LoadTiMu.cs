@@ -71,6 +71,7 @@ public class LoadTiMu : MonoBehaviour {
 			 if (sr == null)
 				return null;
      		 string line;
+			 timuData one =null;
      		 while ((line = sr.ReadLine()) != null)
      		 {
 				timuData timu =new timuData();
@@ -85,6 +86,7 @@ public class LoadTiMu : MonoBehaviour {
 					}
 					 
 					timu.selectTextIndex =int.Parse(jd["right"].ToString());
+					one =timu;
 					break ;
 				}
 				
@@ -93,7 +95,7 @@ public class LoadTiMu : MonoBehaviour {
      		  
      		   sr.Dispose();
 			
-					return  null;
+					return  one;
 	
 }
 }

@@ -132,6 +132,7 @@ public class Tishi : MonoBehaviour {
 		selectmap.JqMap %= 5;
 
 		GameSave.SaveJqMap();
+		GameMenu.Cleardata();
 	}
 	public void juqingShu(){
 		Camera.mainCamera.transform.position = new Vector3(0,0,-109.2925f);
@@ -143,6 +144,7 @@ public class Tishi : MonoBehaviour {
 		ui.BringIn("Loading");
 		UIManager.instance.uiCameras[0].camera.enabled = false;
 		UIManager.instance.uiCameras[0].camera.gameObject.SetActiveRecursively(false);	
+		GameMenu.Cleardata();
 	}
 	public void putongYing(){
 		Camera.mainCamera.transform.position = new Vector3(0,0,-109.2925f);
@@ -160,6 +162,7 @@ public class Tishi : MonoBehaviour {
 		tp.money = yindong.role[yindong.indexPlayer].GetPlayerZongMoney();
 		tp.time = yindong.shijianStr;
 		GameSave.SavePaiHange(tp, 9 );
+		GameMenu.Cleardata();
 	}
 	public void putongShu(){
 		Camera.mainCamera.transform.position = new Vector3(0,0,-109.2925f);
@@ -171,6 +174,7 @@ public class Tishi : MonoBehaviour {
 		uiTishi.Dismiss();
 		UIManager.instance.uiCameras[0].camera.enabled = false;
 		UIManager.instance.uiCameras[0].camera.gameObject.SetActiveRecursively(false);	
+		GameMenu.Cleardata();
 	}
 	void listener(IUIObject obj) {
 		switch(obj.name){
