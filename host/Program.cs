@@ -15,7 +15,7 @@ namespace Host
             {
                 Console.WriteLine("> " + line);
                 try { game.Run(line); }
-                catch (ArgumentException e) { Console.WriteLine("error: " + e.Message); }
+                catch (Exception e) when (e is ArgumentException || e is FormatException) { Console.WriteLine("error: " + e.Message); }
             }
         }
     }

@@ -42,7 +42,6 @@ public class PackedSprite : SpriteBase
     bool paused;
 
     public int CurAnimIndex { get { return System.Array.IndexOf(animations, current); } }
-    public string CurAnimName { get { return current; } }
 
     public void PlayAnim(string name)
     {

@@ -27,8 +27,6 @@ public class UIPanelManager : MonoBehaviour
     public string initialPanel;
     UIPanel current;
 
-    public UIPanel CurrentPanel { get { return current; } }
-
     void Start()
     {
         if (!string.IsNullOrEmpty(initialPanel)) BringIn(initialPanel);

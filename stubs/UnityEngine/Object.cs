@@ -86,7 +86,6 @@ namespace UnityEngine
 
         public Transform transform { get { return tr; } }
         public string tag { get; set; } = "Untagged";
-        public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
             get
@@ -97,8 +96,6 @@ namespace UnityEngine
             }
         }
         public Renderer renderer { get { return GetComponent<Renderer>() ?? AddComponent<Renderer>(); } }
-
-        public void SetActive(bool value) { active = value; }
 
         public void SetActiveRecursively(bool state)
         {
@@ -217,8 +214,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
         internal Component Copy() { return (Component)MemberwiseClone(); }
     }
