@@ -72,8 +72,7 @@ namespace Host
 
         public void Tap(string name)
         {
-            List<GameObject> found = VisibleObjects().Where(g => g.name == name
-                && (g.GetComponent<ControlBase>() != null || g.tag == "Select")).ToList();
+            List<GameObject> found = VisibleObjects().Where(g => g.name == name && (g.GetComponent<ControlBase>() != null || IsTile(g))).ToList();
             if (found.Count == 0) throw new ArgumentException("no visible control " + name);
             ControlBase control = found[0].GetComponent<ControlBase>();
             if (control != null && !control.controlIsEnabled) throw new ArgumentException(name + " is disabled");
@@ -100,6 +99,9 @@ namespace Host
         }
 
         public static IEnumerable<GameObject> VisibleObjects() { return Engine.AllObjects().Where(Visible); }
+
+        // A character tile of the Select panel, that select.cs finds by its tag and number.
+        static bool IsTile(GameObject g) { return g.tag == "Select" && int.TryParse(g.name, out _); }
 
         static bool OnBoard(GameObject g)
         {
@@ -150,7 +152,7 @@ namespace Host
             Report();
             output.WriteLine("panels: " + string.Join(", ", VisibleObjects().Where(g => g.GetComponent<UIPanel>() != null).Select(g => g.name)));
             output.WriteLine("controls: " + string.Join(", ", VisibleObjects().Where(g => g.GetComponent<ControlBase>() != null && g.GetComponent<ControlBase>().controlIsEnabled
-                && !OnBoard(g) || g.tag == "Select").Select(g => g.name)));
+                && !OnBoard(g) || IsTile(g)).Select(g => g.name)));
             foreach (string value in screen.Values.Where(v => !v.EndsWith("level 0, owner none"))) output.WriteLine(value);
             if (screen.ContainsKey("round")) Board.Draw(output);
         }

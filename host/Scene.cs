@@ -279,7 +279,7 @@ namespace Host
             UIPanel topPanel = Panel("Top panel", mainT);
             var top = topPanel.gameObject.AddComponent<top>();
             top.hang = Enumerable.Range(1, 9).Select(i => Label("top" + i, topPanel.transform)).ToArray();
-            Back(topPanel.transform, main, "MainMenu");
+            top.back = Back(topPanel.transform, main, "MainMenu");
 
             UIPanel loadingPanel = Panel("Loading", mainT);
             var loading = loadingPanel.gameObject.AddComponent<Loading>();

@@ -5,14 +5,15 @@ public class top : MonoBehaviour {
 	public paihang[] ph;
 	//每行一个文本:名次 人物 地图 金钱 时间
 	public SpriteText[] hang;
+	public UIBtnChangePanel back;
 
 	void Start () {
 		tp = this;
-		GetComponentInChildren<UIBtnChangePanel>().SetValueChangedDelegate(back);
+		back.SetValueChangedDelegate(listener);
 	}
 
 	//返回主菜单,字幕继续滚动
-	void back(IUIObject obj)
+	void listener(IUIObject obj)
 	{
 		gundongText.isMain = true;
 	}
