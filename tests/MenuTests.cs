@@ -22,14 +22,6 @@ public class MenuTests
         }
     }
 
-    static TestGame OnBoard(params string[] keys)
-    {
-        var g = new TestGame(1, null, keys);
-        g.Run(TestGame.Story);
-        g.Run(TestGame.StoryDialogue);
-        return g;
-    }
-
     static StringWriter Log() { var log = new StringWriter(); Debug.writer = log; return log; }
 
     [Fact]
@@ -94,7 +86,7 @@ public class MenuTests
         string none = empty.Run("tap menuDOWN", "tap menuDOWN", "tap menu", "show");
         Assert.Contains("panels: Top panel", none);
         Assert.DoesNotContain("top1:", none);
-        var g = OnBoard();
+        var g = TestGame.OnStoryBoard();
         foreach (int money in new[] { 120000, 180000 })
         {
             yindong.role[0].setMoney(money);
@@ -128,7 +120,7 @@ public class MenuTests
     [Fact]
     public void GameMenuPausesResumesAndToMainClearsTheGame()
     {
-        var g = OnBoard();
+        var g = TestGame.OnStoryBoard();
         g.Run("tap SZbutton", "wait 0.5", "tap left button", "wait 0.3", "tap caidan button");
         Transform piece = yindong.yind.player[0].transform;
         Vector3 at = piece.position;
@@ -158,7 +150,7 @@ public class MenuTests
     [Fact]
     public void SavedGameContinuesAsItWasAfterARestart()
     {
-        var g = OnBoard();
+        var g = TestGame.OnStoryBoard();
         PlayTo(g, 3);
         g.Run("wait 2", "tap caidan button");
         yindong.role[1].setDeposit(7000);
@@ -196,7 +188,7 @@ public class MenuTests
     [Fact]
     public void GameStoreAsksTheBillingAndGivesNothingUnpaid()
     {
-        var g = OnBoard();
+        var g = TestGame.OnStoryBoard();
         Assert.Contains("+ GameStorePanel", g.Run("tap caidan button", "tap GameStore"));
         var log = Log();
         string shown = g.Run("tap GameStoreProp0", "tap GameStoreProp1", "tap GameStoreProp0", "show");
@@ -206,7 +198,7 @@ public class MenuTests
         Assert.Contains("P0 熙: money 150000, deposit 0, cards none", shown);
         Assert.Equal(0, yindong.yind.DCDH);
 
-        var bought = OnBoard("002");
+        var bought = TestGame.OnStoryBoard(1, "002");
         log = Log();
         Assert.Contains("+ ZGZW", bought.Run("tap caidan button", "tap GameStore", "tap GameStoreProp0"));
         Assert.DoesNotContain("billing", log.ToString());
@@ -215,7 +207,7 @@ public class MenuTests
     [Fact]
     public void TrialStopsAtRound11AndReturnsToTheMainMenu()
     {
-        var g = OnBoard();
+        var g = TestGame.OnStoryBoard();
         yindong.Rounds = 10;
         var log = Log();
         PlayTo(g, 11);
@@ -225,7 +217,7 @@ public class MenuTests
         Assert.Null(yindong.role);
         Assert.Equal(0, PlayerPrefs.GetInt("jihuo", 0));
 
-        var activated = OnBoard("jihuo");
+        var activated = TestGame.OnStoryBoard(1, "jihuo");
         yindong.Rounds = 11;
         string on = activated.Run("wait 1", "tap SZbutton", "wait 1");
         Assert.DoesNotContain("GameMenuMain", on);

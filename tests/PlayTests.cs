@@ -6,14 +6,6 @@ using Xunit;
 // A test places a piece, sets a roll or a card through the public fields of yindong and Role.
 public class PlayTests
 {
-    static TestGame Story(int seed = 1, params string[] keys)
-    {
-        var g = new TestGame(seed, null, keys);
-        g.Run(TestGame.Story);
-        g.Run(TestGame.StoryDialogue);
-        return g;
-    }
-
     static void Place(int player, int row, int col, int lastFx)
     {
         Role r = yindong.role[player];
@@ -46,7 +38,7 @@ public class PlayTests
     [Fact]
     public void TurnRollsWalksTileByTileAndGoesRound()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         yindong.Rounds = 4;
         yindong.role[0].setDeposit(10000);
         Place(0, 0, 3, 1);
@@ -72,7 +64,7 @@ public class PlayTests
     [Fact]
     public void LandIsBoughtUpgradedOrDeclined()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Place(0, 0, 1, 1);
         string offer = Roll(g, 1, "wait 2");
         Assert.Contains("shenjiText: 确定升级房屋？需要支付4000元.", offer);
@@ -80,7 +72,7 @@ public class PlayTests
         Assert.Contains("P0 熙: money 146000", bought);
         Assert.Contains("land (0,2): level 1, owner P0", bought);
 
-        g = Story();
+        g = TestGame.OnStoryBoard();
         Own(0, 2, 0, 2);
         Place(0, 0, 1, 1);
         Assert.Contains("需要支付8000元", Roll(g, 1, "wait 2"));
@@ -92,7 +84,7 @@ public class PlayTests
     [Fact]
     public void TollMovesToTheOwnerUnlessACardAnswers()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Own(0, 2, 1, 2);
         Place(0, 0, 1, 1);
         string toll = Roll(g, 1, "wait 2");
@@ -103,7 +95,7 @@ public class PlayTests
         // Missile, demolition, land-buy card and a free seizure on another's land.
         foreach (int c in new[] { 5, 3, 6, -1 })
         {
-            g = Story();
+            g = TestGame.OnStoryBoard();
             Own(0, 2, 1, 2);
             if (c >= 0) Card(0, c); else yindong.yind.DCDH = 1;
             Place(0, 0, 1, 1);
@@ -116,7 +108,7 @@ public class PlayTests
         }
 
         // The owner holds a revenge card: the attacker's own land is hit.
-        g = Story();
+        g = TestGame.OnStoryBoard();
         Own(0, 2, 1, 1);
         Own(2, 4, 0, 1);
         Card(0, 5);
@@ -128,7 +120,7 @@ public class PlayTests
         Assert.Equal(1, Role.dipiLevel[0, 2]);
 
         // The owner holds a frame card: a third player's land is hit instead.
-        g = Story();
+        g = TestGame.OnStoryBoard();
         Own(0, 2, 1, 1);
         Own(2, 4, 2, 1);
         Card(0, 5);
@@ -146,7 +138,7 @@ public class PlayTests
         int[] paid = new int[3];
         for (int c = 0; c < 3; c++)
         {
-            var g = Story();
+            var g = TestGame.OnStoryBoard();
             Own(0, 2, 1, 1);
             Place(0, 0, 1, 1);
             if (c == 0) yindong.role[0].arrayHHProp[0] = 5;
@@ -162,7 +154,7 @@ public class PlayTests
     [Fact]
     public void QuestionTilePaysTheRightAnswer()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Place(0, 0, 8, 1);
         Assert.Contains("+ question panel", Roll(g, 1, "wait 2"));
         Assert.Contains("SJText: 无赏金卡，使用失败.", g.Run("tap question1 button"));
@@ -177,7 +169,7 @@ public class PlayTests
         Assert.Equal(1, yindong.role[0].propNum);
         Assert.Contains("round 1, turn P1", g.Run("tap duiButton", "wait 0.1"));
 
-        g = Story(2);
+        g = TestGame.OnStoryBoard(2);
         Card(0, 10);
         Place(0, 0, 8, 1);
         Roll(g, 1, "wait 2");
@@ -186,7 +178,7 @@ public class PlayTests
         g.Run("tap SJbut", "tap question0 button");
         Assert.Contains("money 154000", g.Run("tap " + "ABCD".Substring(TalkManager.instance.RightIndex, 1)));
 
-        g = Story(3);
+        g = TestGame.OnStoryBoard(3);
         Place(0, 0, 8, 1);
         Roll(g, 1, "wait 2");
         g.Run("tap question0 button");
@@ -201,7 +193,7 @@ public class PlayTests
     [Fact]
     public void StoreSellsEachCardOnceAndOnlyForTheMoney()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Place(0, 3, 2, 2);
         Assert.Contains("+ shop panel", Roll(g, 1, "wait 2"));
         string store = g.Run("tap shop0 button");
@@ -224,7 +216,7 @@ public class PlayTests
     [Fact]
     public void ComputerPlayerPaysThePriceOfEachCardItBuys()
     {
-        Story();
+        TestGame.OnStoryBoard();
         yindong.yind.storesl.AIaddProp(1, 3);
         Role ai = yindong.role[1];
         Assert.Equal(4, ai.propNum);
@@ -234,7 +226,7 @@ public class PlayTests
     [Fact]
     public void LuckTilesTakeAndGiveAsTheirTablesSay()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Place(0, 2, 5, 1);
         string bad = Roll(g, 1, "wait 2");
         int r = yindong.yind.sjWs;
@@ -244,7 +236,7 @@ public class PlayTests
         g.Run("tap tishi0 button");
         Assert.Equal(r == 0 || r == 7 ? 1 : 0, yindong.role[0].Prisonhh);
 
-        g = Story(4);
+        g = TestGame.OnStoryBoard(4);
         Place(0, 4, 4, 1);
         string good = Roll(g, 1, "wait 2");
         r = yindong.yind.sjCs;
@@ -257,14 +249,14 @@ public class PlayTests
     [Fact]
     public void BankKeepsMoneyInStepsOfAThousand()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Place(0, 0, 4, 1);
         Assert.Contains("+ bank panel", Roll(g, 1, "wait 2"));
         Assert.Contains("cunkuanlabel: 0", g.Run("tap bank0 button"));
         Assert.Contains("cunkuanlabel: 2000", g.Run("tap cunkuan2 button", "tap cunkuan2 button", "tap cunkuan2 button", "tap cunkuan1 button"));
         Assert.Contains("P0 熙: money 148000, deposit 2000", g.Run("tap cunkuan0 button"));
 
-        g = Story();
+        g = TestGame.OnStoryBoard();
         yindong.role[0].setDeposit(1500);
         Place(0, 0, 4, 1);
         Roll(g, 1, "wait 2");
@@ -275,7 +267,7 @@ public class PlayTests
     [Fact]
     public void PrisonTakesTheFineOrABailCard()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Place(0, 0, 13, 1);
         string prison = Roll(g, 1, "wait 2");
         int r = yindong.sjPrison;
@@ -284,7 +276,7 @@ public class PlayTests
         string fined = g.Run("tap SJbut", "tap prison0 button");
         Assert.Contains("P0 熙: money " + (150000 - yindong.prisoncf[r]) + ", deposit 0, cards none, in prison " + yindong.prisoncd[r], fined);
 
-        g = Story();
+        g = TestGame.OnStoryBoard();
         Card(0, 0);
         Place(0, 0, 13, 1);
         Roll(g, 1, "wait 2");
@@ -299,7 +291,7 @@ public class PlayTests
         int[] steps = new int[2];
         for (int c = 0; c < 2; c++)
         {
-            var g = Story();
+            var g = TestGame.OnStoryBoard();
             Card(0, c == 0 ? 11 : 12);
             Place(0, 4, 11, 1);
             g.Run("wait 0.1");
@@ -310,13 +302,13 @@ public class PlayTests
         }
         Assert.Equal(new[] { 2, 3 }, steps);
 
-        var tortoise = Story();
+        var tortoise = TestGame.OnStoryBoard();
         Card(0, 7);
         tortoise.Run("wait 0.1", "tap prop7", "wait 0.6");
         Assert.All(yindong.role.Skip(1), r => Assert.Equal(3, r.arrayHHProp[6]));
         Assert.Equal(1, yindong.role[0].Prisonhh);
 
-        var price = Story();
+        var price = TestGame.OnStoryBoard();
         Card(0, 13);
         Card(0, 2);
         Card(0, 1);
@@ -326,23 +318,23 @@ public class PlayTests
         price.Run("wait 0.1");
         Assert.Equal(new[] { "prop1", "prop14", "prop2" }, Host.Game.VisibleObjects().Where(o => o.GetComponent<UIButton>() != null && o.name.StartsWith("prop")).Select(o => o.name).OrderBy(n => n));
 
-        var seal = Story();
+        var seal = TestGame.OnStoryBoard();
         Card(0, 2);
         Own(4, 12, 2, 1);
         Place(0, 4, 10, 1);
         seal.Run("wait 0.1", "tap prop2", "wait 1");
         Assert.Equal(6, Role.dipiFeng[4, 12]);
 
-        var back = Story();
+        var back = TestGame.OnStoryBoard();
         Card(0, 14);
         Place(0, 4, 12, 1);
         Assert.Contains("left button=0", back.Run("wait 0.1", "tap prop14", "wait 1.2"));
 
-        var shopping = Story();
+        var shopping = TestGame.OnStoryBoard();
         Card(0, 8);
         Assert.Contains("+ Store panel", shopping.Run("wait 0.1", "tap prop8"));
 
-        var insurance = Story();
+        var insurance = TestGame.OnStoryBoard();
         Card(0, 1);
         Own(4, 13, 1, 1);
         Place(0, 4, 12, 1);
@@ -357,7 +349,7 @@ public class PlayTests
     [Fact]
     public void SecondPageShowsTheOtherCards()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         Card(0, 14);
         for (int c = 0; c < 9; c++) { Card(0, c); Card(0, c); }
         g.Run("wait 0.1");
@@ -369,7 +361,7 @@ public class PlayTests
     [Fact]
     public void ShortOfCashPaysFromDepositThenLandThenGoesBankrupt()
     {
-        var g = Story();
+        var g = TestGame.OnStoryBoard();
         yindong.Interest_rate = 0.01f;
         Own(0, 2, 1, 1);
         yindong.role[0].setMoney(1000);
@@ -380,7 +372,7 @@ public class PlayTests
         Assert.Equal(5000 - 1000 - (int)(1000 * (yindong.Interest_rate * 10)), yindong.role[0].GetDeposit());
         Assert.Equal(152000, yindong.role[1].GetMoney());
 
-        g = Story();
+        g = TestGame.OnStoryBoard();
         yindong.Interest_rate = 0.01f;
         Own(0, 2, 1, 1);
         Own(4, 12, 0, 1);
@@ -390,7 +382,7 @@ public class PlayTests
         Assert.Equal(0, Role.dipiPlayer[4, 12]);
         Assert.Equal(4000 - 1000 - (int)(1000 * (yindong.Interest_rate * 10)), yindong.role[0].GetDeposit());
 
-        g = Story();
+        g = TestGame.OnStoryBoard();
         Own(0, 2, 0, 1);
         yindong.role[1].setMoney(0);
         yindong.role[1].setDeposit(0);
@@ -440,7 +432,7 @@ public class PlayTests
         yindong.shijianStr = "20:00";
         Assert.Contains("+ TimePanel", clock.Run("wait 0.1"));
 
-        var all = Story();
+        var all = TestGame.OnStoryBoard();
         for (int i = 1; i < 4; i++) yindong.role[i].isGameOver = true;
         Assert.Contains("+ yingPanel", all.Run("wait 0.1"));
         string next = all.Run("wait 8");
@@ -448,7 +440,7 @@ public class PlayTests
         Assert.Contains("ditu1=0", next);
         Assert.Equal(1, GameSave.LoadJqMap());
 
-        var lost = Story();
+        var lost = TestGame.OnStoryBoard();
         yindong.role[0].isGameOver = true;
         yindong.role[0].setMoney(0);
         Assert.Contains("+ shuPanel", lost.Run("wait 0.1"));

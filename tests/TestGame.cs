@@ -49,6 +49,15 @@ public class TestGame
     public static readonly string[] Free = { "tap menu", "tap moshi1", "tap 0", "tap select button", "tap 1", "tap select button",
         "tap 2", "tap select button", "tap 3", "tap select button", "tap next button", "tap nextbutton", "wait 2", "wait 3" };
 
+    // A new start that has played through the first story's dialogue up to its first roll.
+    public static TestGame OnStoryBoard(int seed = 1, params string[] keys)
+    {
+        var g = new TestGame(seed, null, keys);
+        g.Run(Story);
+        g.Run(StoryDialogue);
+        return g;
+    }
+
     // The game's statics back to their values at load, as a new start of the program has them.
     static void ResetStatics()
     {
