@@ -170,6 +170,7 @@ namespace Host
             yd.qukuanlabel = Label("qukuanlabel", qukuan.transform);
             yd.sz = sz;
             yd.szdh = Add<PackedSprite>("szdh", ui);
+            yd.szdh.animationLength = 1.2f;
             yd.shenjidh = Add<PackedSprite>("shenjidh", ui);
             yd.szbut = Toggle("touzi", ui);
             yd.Fxsz = new[] { "up button", "down button", "left button", "right button" }.Select(n => Toggle(n, fxtishi.transform)).ToArray();

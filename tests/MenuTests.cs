@@ -121,7 +121,7 @@ public class MenuTests
     public void GameMenuPausesResumesAndToMainClearsTheGame()
     {
         var g = TestGame.OnStoryBoard();
-        g.Run("tap SZbutton", "wait 0.5", "tap left button", "wait 0.3", "tap caidan button");
+        g.Run("tap SZbutton", "wait 1.2", "tap left button", "wait 0.3", "tap caidan button");
         Transform piece = yindong.yind.player[0].transform;
         Vector3 at = piece.position;
         int clock = PlayPanelControl.ppc.timeNum;

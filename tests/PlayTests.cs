@@ -42,7 +42,7 @@ public class PlayTests
         yindong.Rounds = 4;
         yindong.role[0].setDeposit(10000);
         Place(0, 0, 3, 1);
-        string fork = Roll(g, 2, "wait 1");
+        string fork = Roll(g, 2, "wait 1.5");
         Assert.Contains("notice: 你掷出了", fork);
         Assert.Contains("touzi=", fork);
         Assert.Contains("up button=1", fork);
@@ -66,7 +66,7 @@ public class PlayTests
     {
         var g = TestGame.OnStoryBoard();
         Place(0, 0, 1, 1);
-        string offer = Roll(g, 1, "wait 2");
+        string offer = Roll(g, 1, "wait 3");
         Assert.Contains("shenjiText: 确定升级房屋？需要支付4000元.", offer);
         string bought = g.Run("tap shenji0 button");
         Assert.Contains("P0 熙: money 146000", bought);
@@ -75,7 +75,7 @@ public class PlayTests
         g = TestGame.OnStoryBoard();
         Own(0, 2, 0, 2);
         Place(0, 0, 1, 1);
-        Assert.Contains("需要支付8000元", Roll(g, 1, "wait 2"));
+        Assert.Contains("需要支付8000元", Roll(g, 1, "wait 3"));
         Assert.DoesNotContain("land (0,2)", g.Run("tap shenji1 button", "wait 1"));
         Assert.Equal(2, Role.dipiLevel[0, 2]);
         Assert.Equal(150000, yindong.role[0].GetMoney());
@@ -87,7 +87,7 @@ public class PlayTests
         var g = TestGame.OnStoryBoard();
         Own(0, 2, 1, 2);
         Place(0, 0, 1, 1);
-        string toll = Roll(g, 1, "wait 2");
+        string toll = Roll(g, 1, "wait 3");
         Assert.Contains("gouluText: 路过他人建筑,需要交纳4000元.", toll);
         Assert.Contains("P0 熙: money 146000", toll);
         Assert.Contains("P1 体育老师: money 154000", toll);
@@ -100,7 +100,7 @@ public class PlayTests
             if (c >= 0) Card(0, c); else yindong.yind.DCDH = 1;
             Place(0, 0, 1, 1);
             Assert.Contains(c == 5 ? "确认使用飞弹卡？" : c == 3 ? "确认使用拆屋卡？" : c == 6 ? "确认使用购地卡,需要支付10000元？" : "确定使用强制占领机会么？还剩1.",
-                Roll(g, 1, "wait 2"));
+                Roll(g, 1, "wait 3"));
             g.Run("tap shenji0 button");
             Assert.Equal(c == 5 ? 0 : c == 3 ? 1 : 2, Role.dipiLevel[0, 2]);
             Assert.Equal(c == 5 ? 0 : c == 3 ? 2 : 1, Role.dipiPlayer[0, 2]);
@@ -114,7 +114,7 @@ public class PlayTests
         Card(0, 5);
         Card(1, 4);
         Place(0, 0, 1, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         Assert.Contains("使用了复仇卡.", g.Run("tap shenji0 button", "wait 1"));
         Assert.Equal(0, Role.dipiLevel[2, 4]);
         Assert.Equal(1, Role.dipiLevel[0, 2]);
@@ -126,7 +126,7 @@ public class PlayTests
         Card(0, 5);
         Card(1, 9);
         Place(0, 0, 1, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         string framed = g.Run("tap shenji0 button");
         Assert.Contains("使用了嫁祸卡.", framed + g.Run("wait 1"));
         Assert.Equal(0, yindong.role[1].arrayLProp[9]);
@@ -145,7 +145,7 @@ public class PlayTests
             if (c == 1) yindong.role[1].arrayHHProp[8] = 0;
             if (c == 1) yindong.role[0].arrayHHProp[8] = 5;
             if (c == 2) Role.dipiFeng[0, 2] = 3;
-            Roll(g, 1, "wait 2");
+            Roll(g, 1, "wait 3");
             paid[c] = 150000 - yindong.role[0].GetMoney();
         }
         Assert.Equal(new[] { 1000, 4000, 0 }, paid);
@@ -156,7 +156,7 @@ public class PlayTests
     {
         var g = TestGame.OnStoryBoard();
         Place(0, 0, 8, 1);
-        Assert.Contains("+ question panel", Roll(g, 1, "wait 2"));
+        Assert.Contains("+ question panel", Roll(g, 1, "wait 3"));
         Assert.Contains("SJText: 无赏金卡，使用失败.", g.Run("tap question1 button"));
         g.Run("tap SJbut");
         string question = g.Run("tap question0 button");
@@ -172,7 +172,7 @@ public class PlayTests
         g = TestGame.OnStoryBoard(2);
         Card(0, 10);
         Place(0, 0, 8, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         Assert.Contains("SJText: 成功使用赏金卡", g.Run("tap question1 button"));
         Assert.Contains("SJText: 已经使用赏金卡.", g.Run("tap SJbut", "tap question1 button"));
         g.Run("tap SJbut", "tap question0 button");
@@ -180,7 +180,7 @@ public class PlayTests
 
         g = TestGame.OnStoryBoard(3);
         Place(0, 0, 8, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         g.Run("tap question0 button");
         int rightIndex = TalkManager.instance.RightIndex;
         string wrong = g.Run("tap " + "ABCD".Substring((rightIndex + 1) % 4, 1));
@@ -195,7 +195,7 @@ public class PlayTests
     {
         var g = TestGame.OnStoryBoard();
         Place(0, 3, 2, 2);
-        Assert.Contains("+ shop panel", Roll(g, 1, "wait 2"));
+        Assert.Contains("+ shop panel", Roll(g, 1, "wait 3"));
         string store = g.Run("tap shop0 button");
         Assert.Contains("+ Store panel", store);
         Assert.Equal(11, store.Split('\n').Count(l => l.StartsWith("PropList[")));
@@ -228,7 +228,7 @@ public class PlayTests
     {
         var g = TestGame.OnStoryBoard();
         Place(0, 2, 5, 1);
-        string bad = Roll(g, 1, "wait 2");
+        string bad = Roll(g, 1, "wait 3");
         int r = yindong.yind.sjWs;
         Assert.Contains("wenshenXSText: " + yindong.wenshenText[r], bad);
         Assert.Contains("notice: 你经过瘟神格意外损失" + yindong.wenshen[r] + "元.", bad);
@@ -238,7 +238,7 @@ public class PlayTests
 
         g = TestGame.OnStoryBoard(4);
         Place(0, 4, 4, 1);
-        string good = Roll(g, 1, "wait 2");
+        string good = Roll(g, 1, "wait 3");
         r = yindong.yind.sjCs;
         Assert.Contains("wenshenXSText: " + yindong.caishenText[r], good);
         Assert.Equal(150000 + yindong.caishen[r], yindong.role[0].GetMoney());
@@ -251,7 +251,7 @@ public class PlayTests
     {
         var g = TestGame.OnStoryBoard();
         Place(0, 0, 4, 1);
-        Assert.Contains("+ bank panel", Roll(g, 1, "wait 2"));
+        Assert.Contains("+ bank panel", Roll(g, 1, "wait 3"));
         Assert.Contains("cunkuanlabel: 0", g.Run("tap bank0 button"));
         Assert.Contains("cunkuanlabel: 2000", g.Run("tap cunkuan2 button", "tap cunkuan2 button", "tap cunkuan2 button", "tap cunkuan1 button"));
         Assert.Contains("P0 熙: money 148000, deposit 2000", g.Run("tap cunkuan0 button"));
@@ -259,7 +259,7 @@ public class PlayTests
         g = TestGame.OnStoryBoard();
         yindong.role[0].setDeposit(1500);
         Place(0, 0, 4, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         Assert.Contains("qukuanlabel: 1500", g.Run("tap bank1 button", "tap qukuan2 button", "tap qukuan2 button"));
         Assert.Contains("P0 熙: money 151500, deposit 0", g.Run("tap qukuan0 button"));
     }
@@ -269,7 +269,7 @@ public class PlayTests
     {
         var g = TestGame.OnStoryBoard();
         Place(0, 0, 13, 1);
-        string prison = Roll(g, 1, "wait 2");
+        string prison = Roll(g, 1, "wait 3");
         int r = yindong.sjPrison;
         Assert.Contains("prisonLable: " + yindong.prisonText[r], prison);
         Assert.Contains("SJText: 无保释卡，使用失败.", g.Run("tap prison1 button"));
@@ -279,7 +279,7 @@ public class PlayTests
         g = TestGame.OnStoryBoard();
         Card(0, 0);
         Place(0, 0, 13, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         string bailed = g.Run("tap prison1 button");
         Assert.Contains("- prison panel", bailed);
         Assert.Contains("P0 熙: money 150000, deposit 0, cards none", bailed);
@@ -322,13 +322,13 @@ public class PlayTests
         Card(0, 2);
         Own(4, 12, 2, 1);
         Place(0, 4, 10, 1);
-        seal.Run("wait 0.1", "tap prop2", "wait 1");
+        seal.Run("wait 0.1", "tap prop2", "wait 2");
         Assert.Equal(6, Role.dipiFeng[4, 12]);
 
         var back = TestGame.OnStoryBoard();
         Card(0, 14);
         Place(0, 4, 12, 1);
-        Assert.Contains("left button=0", back.Run("wait 0.1", "tap prop14", "wait 1.2"));
+        Assert.Contains("left button=0", back.Run("wait 0.1", "tap prop14", "wait 2"));
 
         var shopping = TestGame.OnStoryBoard();
         Card(0, 8);
@@ -367,7 +367,7 @@ public class PlayTests
         yindong.role[0].setMoney(1000);
         yindong.role[0].setDeposit(5000);
         Place(0, 0, 1, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         Assert.Equal(0, yindong.role[0].GetMoney());
         Assert.Equal(5000 - 1000 - (int)(1000 * (yindong.Interest_rate * 10)), yindong.role[0].GetDeposit());
         Assert.Equal(152000, yindong.role[1].GetMoney());
@@ -378,7 +378,7 @@ public class PlayTests
         Own(4, 12, 0, 1);
         yindong.role[0].setMoney(1000);
         Place(0, 0, 1, 1);
-        Roll(g, 1, "wait 2");
+        Roll(g, 1, "wait 3");
         Assert.Equal(0, Role.dipiPlayer[4, 12]);
         Assert.Equal(4000 - 1000 - (int)(1000 * (yindong.Interest_rate * 10)), yindong.role[0].GetDeposit());
 
