@@ -74,6 +74,8 @@ namespace Host
         {
             List<GameObject> found = VisibleObjects().Where(g => g.name == name && (g.GetComponent<ControlBase>() != null || IsTile(g))).ToList();
             if (found.Count == 0) throw new ArgumentException("no visible control " + name);
+            GameObject cover = VisibleObjects().FirstOrDefault(g => Scene.Covering.Contains(g.name));
+            if (cover != null) throw new ArgumentException(name + " is covered by " + cover.name);
             ControlBase control = found[0].GetComponent<ControlBase>();
             if (control != null && !control.controlIsEnabled) throw new ArgumentException(name + " is disabled");
             Input.Tap(found[0].transform);
@@ -151,8 +153,9 @@ namespace Host
         {
             Report();
             output.WriteLine("panels: " + string.Join(", ", VisibleObjects().Where(g => g.GetComponent<UIPanel>() != null).Select(g => g.name)));
-            output.WriteLine("controls: " + string.Join(", ", VisibleObjects().Where(g => g.GetComponent<ControlBase>() != null && g.GetComponent<ControlBase>().controlIsEnabled
-                && !OnBoard(g) || IsTile(g)).Select(g => g.name)));
+            bool covered = VisibleObjects().Any(g => Scene.Covering.Contains(g.name));
+            output.WriteLine("controls: " + string.Join(", ", VisibleObjects().Where(g => !covered && (g.GetComponent<ControlBase>() != null
+                && g.GetComponent<ControlBase>().controlIsEnabled && !OnBoard(g) || IsTile(g))).Select(g => g.name)));
             foreach (string value in screen.Values.Where(v => !v.EndsWith("level 0, owner none"))) output.WriteLine(value);
             if (screen.ContainsKey("round")) Board.Draw(output);
         }

@@ -11,6 +11,9 @@ namespace Host
     {
         public static readonly Vector3 Parked = new Vector3(-5000, -5000, 0);
 
+        // The timed notices cover the whole screen: no control can be tapped while one is shown.
+        public static readonly string[] Covering = { "GameStartPanel", "chushouPanel", "huihePanel", "pochangPanel", "shuPanel", "TimePanel", "yingPanel" };
+
         static GameObject Obj(string name, Transform parent, float x = 0, float y = 0)
         {
             var g = new GameObject(name);

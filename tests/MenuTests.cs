@@ -18,7 +18,8 @@ public class MenuTests
                 && (o.GetComponent<UIStateToggleBtn>() == null || o.GetComponent<UIStateToggleBtn>().StateNum == 0)).Select(o => o.name).ToList();
             string tap = Answers.FirstOrDefault(shown.Contains);
             if (tap == null && yindong.indexPlayer == 0 && !yindong.isRun && !yindong.yind.isSel) tap = "SZbutton";
-            g.Run(tap != null ? "tap " + tap : "wait 0.2");
+            bool covered = Host.Game.VisibleObjects().Any(o => Host.Scene.Covering.Contains(o.name));
+            g.Run(tap != null && !covered ? "tap " + tap : "wait 0.2");
         }
     }
 

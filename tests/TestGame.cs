@@ -45,7 +45,7 @@ public class TestGame
     }
 
     public static readonly string[] Story = { "tap menu", "tap moshi0", "tap next button", "wait 2" };
-    public static readonly string[] StoryDialogue = Enumerable.Repeat("tap JqButton", 5).Concat(new[] { "wait 3" }).ToArray();
+    public static readonly string[] StoryDialogue = Enumerable.Repeat("tap JqButton", 5).Concat(new[] { "wait 3.5" }).ToArray();
     public static readonly string[] Free = { "tap menu", "tap moshi1", "tap 0", "tap select button", "tap 1", "tap select button",
         "tap 2", "tap select button", "tap 3", "tap select button", "tap next button", "tap nextbutton", "wait 2", "wait 3" };
 
