@@ -646,9 +646,9 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
 
         }
         arraylist = null;
-        arrayLProp[4]--;
-         arrayPropPl();
-         TishiMark.instance.CreateTiShi(roleName+"对"+yindong.role[faqiren].roleName + "使用了复仇卡.");
+        yindong.role[faqiren].arrayLProp[4]--;
+         yindong.role[faqiren].arrayPropPl();
+         TishiMark.instance.CreateTiShi(yindong.role[faqiren].roleName+"对"+roleName + "使用了复仇卡.");
     }
 
     public void goudiKa( int ix , int iy , Role[] irole , int indexPlayer ){

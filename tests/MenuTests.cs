@@ -161,6 +161,7 @@ public class MenuTests
         int clock = PlayPanelControl.ppc.timeNum;
         string[] screen = Screen(g);
         Assert.Contains("+ SaveSuccessPanel", g.Run("tap save button", "tap save0"));
+        Assert.Contains("+ SaveSuccessPanel", g.Run("tap QRbut", "tap save button", "tap save0"));
         g.Run("tap QRbut", "tap continue button");
 
         var again = new TestGame(2, PlayerPrefs.FilePath);
@@ -174,6 +175,9 @@ public class MenuTests
         Assert.Equal(cards, yindong.role.Select(r => r.arrayLProp).ToArray());
         Assert.Contains("P1 体育老师: money", string.Join("\n", screen));
         Assert.Contains("depositLabel1: 7000", string.Join("\n", screen));
+        // The next save after the restart goes to the third slot.
+        again.Run("tap caidan button", "tap save button", "tap save0");
+        Assert.All(new[] { 0, 1, 2 }, slot => Assert.Equal(1, GameSave.LoadIsCundang(slot)));
     }
 
     [Fact]

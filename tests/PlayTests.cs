@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -115,7 +116,8 @@ public class PlayTests
         Card(1, 4);
         Place(0, 0, 1, 1);
         Roll(g, 1, "wait 3");
-        Assert.Contains("使用了复仇卡.", g.Run("tap shenji0 button", "wait 1"));
+        Assert.Contains("notice: 体育老师对熙使用了复仇卡.", g.Run("tap shenji0 button", "wait 1"));
+        Assert.Equal(0, yindong.role[1].arrayLProp[4]);
         Assert.Equal(0, Role.dipiLevel[2, 4]);
         Assert.Equal(1, Role.dipiLevel[0, 2]);
 
@@ -226,20 +228,29 @@ public class PlayTests
     [Fact]
     public void LuckTilesTakeAndGiveAsTheirTablesSay()
     {
-        var g = TestGame.OnStoryBoard();
-        Place(0, 2, 5, 1);
-        string bad = Roll(g, 1, "wait 3");
-        int r = yindong.yind.sjWs;
-        Assert.Contains("wenshenXSText: " + yindong.wenshenText[r], bad);
-        Assert.Contains("notice: 你经过瘟神格意外损失" + yindong.wenshen[r] + "元.", bad);
-        Assert.Equal(150000 - yindong.wenshen[r], yindong.role[0].GetMoney());
-        g.Run("tap tishi0 button");
-        Assert.Equal(r == 0 || r == 7 ? 1 : 0, yindong.role[0].Prisonhh);
+        // The seeds draw the events 6, 7 and 8: each takes the amount its text names, and only a text of rounds jails.
+        TestGame g;
+        foreach (var (seed, drawn) in new[] { (3, 6), (7, 7), (4, 8) })
+        {
+            g = TestGame.OnStoryBoard();
+            Place(0, 2, 5, 1);
+            UnityEngine.Random.InitState(seed);
+            string bad = Roll(g, 1, "wait 3");
+            Assert.Equal(drawn, yindong.yind.sjWs);
+            string text = yindong.wenshenText[drawn];
+            Match amount = Regex.Match(text, @"(\d+)元");
+            int lost = amount.Success ? int.Parse(amount.Groups[1].Value) : 0;
+            Assert.Contains("wenshenXSText: " + text, bad);
+            Assert.Contains("notice: 你经过瘟神格意外损失" + lost + "元.", bad);
+            Assert.Equal(150000 - lost, yindong.role[0].GetMoney());
+            g.Run("tap tishi0 button");
+            Assert.Equal(text.Contains("回合") ? 1 : 0, yindong.role[0].Prisonhh);
+        }
 
         g = TestGame.OnStoryBoard(4);
         Place(0, 4, 4, 1);
         string good = Roll(g, 1, "wait 3");
-        r = yindong.yind.sjCs;
+        int r = yindong.yind.sjCs;
         Assert.Contains("wenshenXSText: " + yindong.caishenText[r], good);
         Assert.Equal(150000 + yindong.caishen[r], yindong.role[0].GetMoney());
         Assert.Contains("round 1, turn P1", g.Run("tap tishi0 button"));
@@ -406,13 +417,20 @@ public class PlayTests
     {
         var g = new TestGame(1, null, "004", "jihuo");
         g.Run(TestGame.Free);
-        yindong.Rounds = 7;
+        Roll(g, 1, "wait 2", "tap right button", "wait 3", "tap tishi0 button");
+        // The last round ends on the computer player P1's turn, with P0 the richest; an earlier result of 200000 stands.
+        Assert.Equal(1, yindong.indexPlayer);
+        int winner = yindong.role[0].roleIndex;
+        PlayerPrefs.SetInt("paihangmoney0", 200000);
+        yindong.Rounds = 121;
         yindong.role[0].setMoney(300000);
-        string won = g.Run("wait 1");
+        string won = g.Run("wait 2");
         Assert.Contains("+ yingPanel", won);
         string menu = g.Run("wait 7");
         Assert.Contains("+ MainMenu", menu);
         Assert.Equal(300000, GameSave.LoadPaiHange(9)[0].money);
+        Assert.Equal(winner, GameSave.LoadPaiHange(9)[0].actor);
+        Assert.Equal(200000, GameSave.LoadPaiHange(9)[1].money);
         string again = g.Run(TestGame.Free);
         Assert.Contains("round 1, turn P0", again);
         Assert.Contains("shijian: 00:0", again);

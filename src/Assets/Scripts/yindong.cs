@@ -127,7 +127,7 @@ public class yindong : MonoBehaviour
 
     }
 
-    public static int[] wenshen = new int[] { 2000, 3000, 1500, 1000, 5000, 1500, 0, 4000, 3500, 4000 };
+    public static int[] wenshen = new int[] { 2000, 3000, 1500, 1000, 5000, 1500, 0, 3500, 3000, 4000 };
     public static string[] wenshenText = new string[] {
     "酒后驾车被交警扣留1回合,并支付2000元罚单.",
     "股市波动,亏损3000元.",
@@ -1693,7 +1693,7 @@ public class yindong : MonoBehaviour
             case 3:
                 role[indexPlayer].sjDeleteProp();
                 break;
-            case 7:
+            case 6:
                 role[indexPlayer].SetPrison(1);
                 TishiMark.instance.CreateTiShi(role[indexPlayer].roleName + "入狱" + 1 + "回合.");
                 break;

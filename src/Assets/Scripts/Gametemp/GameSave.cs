@@ -214,7 +214,7 @@ public class GameSave : MonoBehaviour {
 	 {
 		paihang[] _paihang =new paihang[datalength];
 		_paihang=LoadPaiHange(datalength);
-		int myMoney =yindong.role[yindong.indexPlayer].GetPlayerZongMoney();
+		int myMoney =_pai.money;
 		for(int i=0;i<_paihang.Length;i++)
 		{
 			if(myMoney>_paihang[i].money)

@@ -189,7 +189,7 @@ public class GameMenu : MonoBehaviour {
 			GameSave.Save(ident);
 			GameSave.SaveIsCundang(ident);
 			ident = (ident += 1)%3;
-			GameSave.SaveIdent((ident + 1)%3);
+			GameSave.SaveIdent(ident);
 			gameMenuMgr.BringIn("SaveSuccessPanel");
 			break;
 		case "save1":

@@ -157,9 +157,9 @@ public class Tishi : MonoBehaviour {
 		UIManager.instance.uiCameras[0].camera.enabled = false;
 		UIManager.instance.uiCameras[0].camera.gameObject.SetActiveRecursively(false);	
 		paihang tp = new paihang();
-		tp.actor = yindong.role[yindong.indexPlayer].roleIndex;
+		tp.actor = yindong.role[0].roleIndex;
 		tp.map = Loading.map;
-		tp.money = yindong.role[yindong.indexPlayer].GetPlayerZongMoney();
+		tp.money = yindong.role[0].GetPlayerZongMoney();
 		tp.time = yindong.shijianStr;
 		GameSave.SavePaiHange(tp, 9 );
 		GameMenu.Cleardata();
