@@ -428,9 +428,10 @@ public class PlayTests
         Assert.Contains("+ yingPanel", won);
         string menu = g.Run("wait 7");
         Assert.Contains("+ MainMenu", menu);
-        Assert.Equal(300000, GameSave.LoadPaiHange(9)[0].money);
-        Assert.Equal(winner, GameSave.LoadPaiHange(9)[0].actor);
-        Assert.Equal(200000, GameSave.LoadPaiHange(9)[1].money);
+        paihang[] ranking = GameSave.LoadPaiHange(9);
+        Assert.Equal(300000, ranking[0].money);
+        Assert.Equal(winner, ranking[0].actor);
+        Assert.Equal(200000, ranking[1].money);
         string again = g.Run(TestGame.Free);
         Assert.Contains("round 1, turn P0", again);
         Assert.Contains("shijian: 00:0", again);
