@@ -157,8 +157,8 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
 	
 	
 	public  void  jiaLixi(float Interest_rate){
-		deposit+= (int)(deposit*Interest_rate) ;
         Bank_Money-= (int)(deposit * Interest_rate) ;
+		deposit+= (int)(deposit*Interest_rate) ;
 	}
 	
 	public void cunkuan (int qian){
@@ -672,7 +672,7 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
             }
         }
         int rand = 0;
-        ArrayList arraylist = GetPlayerDipi(faqiren);
+        ArrayList arraylist = GetPlayerDipi(ran);
         rand = UnityEngine.Random.Range(0, arraylist.Count);
         int[] nums = new int[2];
         if (arraylist.Count != 0) {

@@ -244,5 +244,6 @@ public class MenuTests
         Assert.Equal("144除以12等于多少?", two.text);
         Assert.Equal(3, two.selectTextIndex);
         Assert.Null(LoadTiMu.loadOneResources("SHUXUE", 99));
+        Assert.Equal(12, LoadTiMu.listData.Count);
     }
 }

@@ -121,15 +121,19 @@ public class PlayTests
         Assert.Equal(0, Role.dipiLevel[2, 4]);
         Assert.Equal(1, Role.dipiLevel[0, 2]);
 
-        // The owner holds a frame card: a third player's land is hit instead.
+        // The owner holds a frame card: a third player's land is hit instead, not the attacker's.
         g = TestGame.OnStoryBoard();
         Own(0, 2, 1, 1);
         Own(2, 4, 2, 1);
+        Own(4, 4, 3, 1);
+        Own(4, 3, 0, 1);
         Card(0, 5);
         Card(1, 9);
         Place(0, 0, 1, 1);
         Roll(g, 1, "wait 3");
         string framed = g.Run("tap shenji0 button");
+        Assert.Equal(new[] { 1, 1 }, new[] { Role.dipiLevel[0, 2], Role.dipiLevel[4, 3] });
+        Assert.Equal(1, Role.dipiLevel[2, 4] + Role.dipiLevel[4, 4]);
         Assert.Contains("使用了嫁祸卡.", framed + g.Run("wait 1"));
         Assert.Equal(0, yindong.role[1].arrayLProp[9]);
     }
@@ -230,7 +234,7 @@ public class PlayTests
     {
         // The seeds draw the events 6, 7 and 8: each takes the amount its text names, and only a text of rounds jails.
         TestGame g;
-        foreach (var (seed, drawn) in new[] { (3, 6), (7, 7), (4, 8) })
+        foreach (var (seed, drawn) in new[] { (3, 6), (10, 7), (7, 8) })
         {
             g = TestGame.OnStoryBoard();
             Place(0, 2, 5, 1);

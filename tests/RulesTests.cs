@@ -18,6 +18,16 @@ public class RulesTests
     }
 
     [Fact]
+    public void GetDCDHDrawsEachLandOnce()
+    {
+        mapNum.SetDFGCMap(0);
+        Role.dipiPlayer = new int[mapNum.mapGao, mapNum.mapKuan];
+        Random.InitState(1);
+        var drawn = new System.Collections.Generic.HashSet<string>();
+        foreach (int[] cell in mapNum.GetDCDH(16)) Assert.True(drawn.Add(cell[0] + "," + cell[1]));
+    }
+
+    [Fact]
     public void Unicode1DecodesEscapesAndReportsBadOnes()
     {
         Assert.Equal("熙A", QuestionPanelControl.unicode_1("/u7199/u0041"));

@@ -28,6 +28,11 @@ public class StartTests
         Assert.Contains("- JqDuihua", dialogue);
         Assert.Contains("+ GameStartPanel", dialogue);
         Assert.Contains("notice: 你掷出了", g.Run("tap SZbutton", "wait 1"));
+
+        // The second story, chosen before going back, starts on its own map.
+        var second = new TestGame(1, null, "JqMap");
+        second.Run("tap menu", "tap moshi0", "tap cj2button", "tap back button");
+        Assert.Contains("music: audioMap1", second.Run("tap menu", "tap moshi0", "tap next button", "wait 2"));
     }
 
     [Fact]

@@ -111,6 +111,11 @@ namespace UnityEngine
             invocations.Add(new Invocation { target = target, method = method, due = Time.time + delay, repeat = repeat });
         }
 
+        internal static void CancelInvoke(MonoBehaviour target, string method)
+        {
+            invocations.RemoveAll(i => i.target == target && i.method == method);
+        }
+
         internal static Coroutine StartCoroutine(IEnumerator routine)
         {
             Safely(() => { if (routine.MoveNext()) coroutines.Add(routine); });

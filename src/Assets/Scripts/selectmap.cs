@@ -92,7 +92,7 @@ public class selectmap : MonoBehaviour
                 initMoney = moneyAndmosi[JqNum, 0];
                 initMosi = moneyAndmosi[JqNum, 1];
                 jiantou.transform.position = new Vector3(cj[JqNum].transform.position.x, cj[JqNum].transform.position.y + 40, cj[JqNum].transform.position.z - 10);
-                initMap = 2;
+                initMap = JqNum < 3 ? 2 - JqNum : JqNum;
                 break;
             case "cj1button":
                 if (JqMap > 1)
@@ -171,7 +171,7 @@ public class selectmap : MonoBehaviour
                 initMoney = moneyAndmosi[JqNum, 0];
                 initMosi = moneyAndmosi[JqNum, 1];
                 jiantou.transform.position = new Vector3(cj[JqNum].transform.position.x, cj[JqNum].transform.position.y + 40, cj[JqNum].transform.position.z - 10);
-                initMap = 2;
+                initMap = JqNum < 3 ? 2 - JqNum : JqNum;
                 break;
         }
     }

@@ -1202,10 +1202,9 @@ public class yindong : MonoBehaviour
                     {
                         return;
                     }
+                    TishiMark.instance.CreateTiShi("你使用了乌龟卡.");
                     for (int i = 0; i < 4; i++)
                     {
-                        TishiMark.instance.CreateTiShi("你使用了乌龟卡.");
-                        UsePropTX(indexPlayer, 7);
                         if (i != indexPlayer)
                         {
                             if (role[i].arrayLProp[9] > 0)
@@ -1601,6 +1600,7 @@ public class yindong : MonoBehaviour
             {
                 if (jifei / 2 > role[indexPlayer].GetMoney())
                 {
+                    jifei = jifei / 2;
                     Role.Bank_Money -= jifei;
                     role[Role.dipiPlayer[x, y] - 1].jiaqian(jifei);
                     role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, jifei, (int)indexPlayer);
@@ -2006,7 +2006,7 @@ public class yindong : MonoBehaviour
                 }
             case 4://瘟神格
                 {
-                    int r = UnityEngine.Random.Range(0, 9);
+                    int r = UnityEngine.Random.Range(0, 10);
                     if (!role[indexPlayer].isAi)
                     {
                         tishiLable.Text = wenshenText[r];
@@ -2049,7 +2049,7 @@ public class yindong : MonoBehaviour
                 }
             case 5:
                 {
-                    int r = UnityEngine.Random.Range(0, 9);
+                    int r = UnityEngine.Random.Range(0, 10);
                     if (!role[indexPlayer].isAi)
                     {
 

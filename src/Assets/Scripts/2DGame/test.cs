@@ -15,6 +15,7 @@ public class test:MonoBehaviour
 	
 	void OnGUI()
 	{
+		if(td == null) return;
 		GUI.Label(new Rect(10,10,100,100),"ID>>"+td.id.ToString());
 		GUI.Label(new Rect(10,30,800,100),"TEXT>>"+td.text);
 		

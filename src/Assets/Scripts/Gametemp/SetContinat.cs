@@ -22,7 +22,7 @@ public class SetContinat : MonoBehaviour {
 		    float offY =0;
 		    float  count =0;
 	    	count    = st.maxWidth;//每行字符数
-	        offY =(st.Text.Length/count*Mathf.RoundToInt(st.characterSize >1?st.characterSize:0+st.characterSpacing));//每行偏移数
+	        offY =(st.Text.Length/count*Mathf.RoundToInt((st.characterSize >1?st.characterSize:0)+st.characterSpacing));//每行偏移数
 		    st.transform.position = new Vector3(st.transform.position.x, st.transform.position.y+(offY/2),st.transform.position.z);
 			item.Setup(st.maxWidth+2,Mathf.Abs(offY)+Mathf.RoundToInt(st.characterSize+st.characterSpacing));
 			list.AddItem(item);
@@ -35,7 +35,7 @@ public class SetContinat : MonoBehaviour {
 		    st.Text =SelectItem[i]+":"+gjd.selects[i].Trim();
 		     st.Text.Trim();
 		   	count    = st.maxWidth;//每行字符数
-	        offY =(st.Text.Length/count*Mathf.RoundToInt(st.characterSize >1?st.characterSize:0+st.characterSpacing));//每行偏移数
+	        offY =(st.Text.Length/count*Mathf.RoundToInt((st.characterSize >1?st.characterSize:0)+st.characterSpacing));//每行偏移数
 		    st.transform.position = new Vector3(st.transform.position.x, st.transform.position.y+(offY/2),st.transform.position.z);
 			item.Setup(st.maxWidth+2,Mathf.Abs(offY)+Mathf.RoundToInt(st.characterSize+st.characterSpacing));
 			list.AddItem(item);

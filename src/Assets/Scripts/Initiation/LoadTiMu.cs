@@ -67,7 +67,6 @@ public class LoadTiMu : MonoBehaviour {
      		 {
 				Debug.Log("ex " + e);
      		 }
-			 listData.Clear();
 			 if (sr == null)
 				return null;
      		 string line;

@@ -43,5 +43,9 @@ public class PlayPanelControl : MonoBehaviour {
 		{
 			Invoke("ShowTime",1f);
 		}
+		else
+		{
+			CancelInvoke("ShowTime");
+		}
 	}
 }

@@ -55,10 +55,16 @@ public class mapNum : MonoBehaviour {
 			
 			int max = arr.Count;
 			int arrIndex = Random.Range(0,max);
-			for(int j =0;j<arrInt.Length;j++){
+			bool chongfu = false;
+			for(int j =0;j<i;j++){
 				if(arrInt[j] == arrIndex){
+					chongfu = true;
 					break;
 				}
+			}
+			if(chongfu && i < max){
+				i--;
+				continue;
 			}
 			arrDipi.Add(arr[arrIndex]);
 			arrInt[i] = arrIndex;
