@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class TalkManager : MonoBehaviour {
     public QuestionPanelControl question;
@@ -30,8 +29,6 @@ public static TalkManager instance;
 
     private GameJsonData currentData;
     public bool isSan = false;
-
-    static Dictionary<string, int> bx;
 
     void Awake()
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 public class Tishi : MonoBehaviour {
 	public UIPanelManager uiTishi;
 	public UIPanelManager ui;
@@ -7,7 +6,6 @@ public class Tishi : MonoBehaviour {
 	public static Tishi ts;
 	public UIButton[] btn;
 	public SpriteText SJText;
-	private static Dictionary<string,int> bz;
 
 	void Start () {
 		ts = this;

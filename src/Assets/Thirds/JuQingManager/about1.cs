@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class about1 : MonoBehaviour {
 	public UIPanelManager  ui;
@@ -9,7 +8,6 @@ public class about1 : MonoBehaviour {
 	public SimpleSprite[] ss;
 	public UIPanel[] panel;
 	private float[] ssz;
-	private static Dictionary<string,int> ca;
 
 	void Start () {
 		foreach (UIButton b in but){

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 public class menu : MonoBehaviour {
 	public UIPanelManager ui;
 	public UIPanelManager um;
@@ -15,7 +14,6 @@ public class menu : MonoBehaviour {
 	public int index ;
 	public static bool isMusic = true;
 	public static bool isMoshi = false;
-	private static Dictionary<string,int> cc;
 
 	void Start () {
 		UIManager.instance.uiCameras[0].camera.enabled = false;
