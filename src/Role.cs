@@ -535,31 +535,31 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
         for (int i = 0; i < 10; i++) {
             if(arrayHHProp[i]>0){
                 switch (i) {
-                    case 6 :
+                    case PROP_wugui:
                         wuguiKa();
                         break;
-                    case 5:
+                    case PROP_shenxing:
                         shenxingKa( arrayHHProp[i] );
                         arrayHHProp[i]-=1;
                         break;
-                    case 7:
+                    case PROP_wubu:
                         wubuKa( arrayHHProp[i]);
                         arrayHHProp[i]-=1;
                         
                         break;
-                    case 8:
+                    case PROP_zhangjia:
                         zhangjiaKa( arrayHHProp[i]);
                         arrayHHProp[i]-=1;
                         break;
-                    case 9:
+                    case PROP_zhuanxiang:
                         zhuanxiangKa(arrayHHProp[i]);
                         arrayHHProp[i]-=1;
                         break;
-                    case 1:
+                    case PROP_chafeng:
                         chafengKa(arrayHHProp[i],ix, iy, indexPlayer);
                         arrayHHProp[i]-=1;
                         break;
-                    case 0:
+                    case PROP_baoxian:
                         baoxianka(arrayHHProp[i]);
                         arrayHHProp[i]-=1;
                         break;
@@ -582,14 +582,14 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
     }
 
     public void baoxianka(int hh){
-        arrayHHProp[0] = hh;
+        arrayHHProp[PROP_baoxian] = hh;
         if( hh < 6 ){
             yindong.isBaoxian = true ;
         }
     }
 
     public void chafengKa(int hh,int ix, int iy, int indexPlayer){
-        arrayHHProp[1] = hh;
+        arrayHHProp[PROP_chafeng] = hh;
         for (int i = iy - 5 <= 0 ? 0 : iy - 5; i < (iy + 5 >= mapNum.mapKuan - 1 ? mapNum.mapKuan - 1 : iy + 5); i++) {
             if (dipiPlayer[ix, i] != indexPlayer+1) {
                 dipiFeng[ix, i] = 6;
@@ -639,7 +639,7 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
                 break ;
             }
             case 2 : {
-                arrayHHProp[ 6 ] = 3 ;
+                arrayHHProp[PROP_wugui] = 3 ;
                 WuguiRounds =  yindong.Rounds ;
                 break;
             }
@@ -695,7 +695,7 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
                 }
             case 2:
                 {
-                    irole[ran].arrayHHProp[6] = 3;
+                    irole[ran].arrayHHProp[PROP_wugui] = 3;
                     irole[ran].WuguiRounds = yindong.Rounds;
                     break;
                 }
@@ -711,7 +711,7 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
         isShangjin = true;
     }
     public void shenxingKa(int hh){
-        arrayHHProp[5] = hh;
+        arrayHHProp[PROP_shenxing] = hh;
 		yindong.run *= 2;
 	}
 
@@ -719,23 +719,23 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
         if (WuguiRounds != yindong.Rounds)
         {
             yindong.run = 1;
-            arrayHHProp[6]--;
+            arrayHHProp[PROP_wugui]--;
         }
 	}
 
     public void wubuKa(int hh){
-        arrayHHProp[7] = hh;
+        arrayHHProp[PROP_wubu] = hh;
         yindong.run = 5 ;
 	}
     public void zhangjiaKa(int hh){
-        arrayHHProp[8] = hh;
+        arrayHHProp[PROP_zhangjia] = hh;
         if( hh < 6 ){
             yindong.isDoubleMoney = true ;
         }
 	}
 
     public void zhuanxiangKa(int hh){
-        arrayHHProp[9] = hh;
+        arrayHHProp[PROP_zhuanxiang] = hh;
         lastFx = -1;
 	}
 

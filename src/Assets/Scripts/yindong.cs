@@ -1152,7 +1152,7 @@ public class yindong : MonoBehaviour
                     {
                         return;
                     }
-                    role[indexPlayer].arrayHHProp[5] = 1;
+                    role[indexPlayer].arrayHHProp[Role.PROP_shenxing] = 1;
                     role[indexPlayer].arrayLProp[11]--;
                     role[indexPlayer].arrayPropPl();
                     TishiMark.instance.CreateTiShi("你使用了神行卡.");
@@ -1166,7 +1166,7 @@ public class yindong : MonoBehaviour
                     {
                         return;
                     }
-                    role[indexPlayer].arrayHHProp[7] = 1;
+                    role[indexPlayer].arrayHHProp[Role.PROP_wubu] = 1;
                     role[indexPlayer].arrayLProp[12]--;
                     role[indexPlayer].arrayPropPl();
                     TishiMark.instance.CreateTiShi("你使用了五步卡.");
@@ -1184,7 +1184,7 @@ public class yindong : MonoBehaviour
                     {
                         if (i != indexPlayer)
                         {
-                            role[i].arrayHHProp[8] = 6;
+                            role[i].arrayHHProp[Role.PROP_zhangjia] = 6;
                         }
                     }
                     role[indexPlayer].arrayLProp[13]--;
@@ -1214,12 +1214,12 @@ public class yindong : MonoBehaviour
                             else if (role[i].arrayLProp[4] > 0)
                             {
                                 role[indexPlayer].fuchouKa(i, indexPlayer, 2);
-                                role[i].arrayHHProp[6] = 3;
+                                role[i].arrayHHProp[Role.PROP_wugui] = 3;
                                 role[i].WuguiRounds = Rounds;
                             }
                             else
                             {
-                                role[i].arrayHHProp[6] = 3;
+                                role[i].arrayHHProp[Role.PROP_wugui] = 3;
                                 role[i].WuguiRounds = Rounds;
                             }
 
@@ -1239,7 +1239,7 @@ public class yindong : MonoBehaviour
                     {
                         return;
                     }
-                    role[indexPlayer].arrayHHProp[9] = 1;
+                    role[indexPlayer].arrayHHProp[Role.PROP_zhuanxiang] = 1;
                     role[indexPlayer].arrayLProp[14]--;
                     role[indexPlayer].arrayPropPl();
                     TishiMark.instance.CreateTiShi("你使用了转向卡.");
@@ -1253,7 +1253,7 @@ public class yindong : MonoBehaviour
                     {
                         return;
                     }
-                    role[indexPlayer].arrayHHProp[1] = 1;
+                    role[indexPlayer].arrayHHProp[Role.PROP_chafeng] = 1;
                     role[indexPlayer].SetPrison(1);
                     role[indexPlayer].arrayLProp[2]--;
                     role[indexPlayer].arrayPropPl();
@@ -1268,7 +1268,7 @@ public class yindong : MonoBehaviour
                     {
                         return;
                     }
-                    role[indexPlayer].arrayHHProp[0] = 6;
+                    role[indexPlayer].arrayHHProp[Role.PROP_baoxian] = 6;
                     role[indexPlayer].arrayLProp[1]--;
                     role[indexPlayer].arrayPropPl();
                     TishiMark.instance.CreateTiShi("你使用了保险卡.");
@@ -1299,7 +1299,7 @@ public class yindong : MonoBehaviour
 
         if (role[indexPlayer].arrayLProp[1] > 0 && id < 10000)
         {
-            role[indexPlayer].arrayHHProp[0] = 6;
+            role[indexPlayer].arrayHHProp[Role.PROP_baoxian] = 6;
             role[indexPlayer].arrayLProp[1]--;
             role[indexPlayer].arrayPropPl();
             UsePropTX(indexPlayer, 1);
@@ -1307,7 +1307,7 @@ public class yindong : MonoBehaviour
         }
         else if (role[indexPlayer].arrayLProp[14] > 0 && r < 4)
         {
-            role[indexPlayer].arrayHHProp[9] = 1;
+            role[indexPlayer].arrayHHProp[Role.PROP_zhuanxiang] = 1;
             role[indexPlayer].arrayLProp[14]--;
             role[indexPlayer].arrayPropPl();
             UsePropTX(indexPlayer, 14);
@@ -1315,7 +1315,7 @@ public class yindong : MonoBehaviour
         }
         else if (role[indexPlayer].arrayLProp[2] > 0 && role[indexPlayer].GetChafenkaNum(indexPlayer, x, y) > 2)
         {
-            role[indexPlayer].arrayHHProp[1] = 1;
+            role[indexPlayer].arrayHHProp[Role.PROP_chafeng] = 1;
             role[indexPlayer].SetPrison(1);
             role[indexPlayer].arrayLProp[2]--;
             role[indexPlayer].arrayPropPl();
@@ -1324,7 +1324,7 @@ public class yindong : MonoBehaviour
         }
         else if (role[indexPlayer].arrayLProp[11] > 0 && r < 7)
         {
-            role[indexPlayer].arrayHHProp[5] = 1;
+            role[indexPlayer].arrayHHProp[Role.PROP_shenxing] = 1;
             role[indexPlayer].arrayLProp[11]--;
             role[indexPlayer].arrayPropPl();
             UsePropTX(indexPlayer, 11);
@@ -1336,7 +1336,7 @@ public class yindong : MonoBehaviour
             {
                 if (i != indexPlayer)
                 {
-                    role[i].arrayHHProp[8] = 6;
+                    role[i].arrayHHProp[Role.PROP_zhangjia] = 6;
                 }
             }
             role[indexPlayer].arrayLProp[13]--;
@@ -1347,7 +1347,7 @@ public class yindong : MonoBehaviour
         }
         else if (role[indexPlayer].arrayLProp[12] > 0 && r < 6)
         {
-            role[indexPlayer].arrayHHProp[7] = 1;
+            role[indexPlayer].arrayHHProp[Role.PROP_wubu] = 1;
             role[indexPlayer].arrayLProp[12]--;
             role[indexPlayer].arrayPropPl();
             UsePropTX(indexPlayer, 12);
@@ -1367,12 +1367,12 @@ public class yindong : MonoBehaviour
                     else if (role[i].arrayLProp[4] > 0)
                     {
                         role[indexPlayer].fuchouKa(i, indexPlayer, 2);
-                        role[i].arrayHHProp[6] = 3;
+                        role[i].arrayHHProp[Role.PROP_wugui] = 3;
                         role[i].WuguiRounds = Rounds;
                     }
                     else
                     {
-                        role[i].arrayHHProp[6] = 3;
+                        role[i].arrayHHProp[Role.PROP_wugui] = 3;
                         role[i].WuguiRounds = Rounds;
                     }
                 }
