@@ -1052,7 +1052,7 @@ public class yindong : MonoBehaviour
                             case 2:
                                 {
                                     MusicManager.MM.PlayAudio(MusicManager.MM.Buy);
-                                    storesl.addPropsj(indexPlayer, (int)store.dianjiButtonNum);
+                                    storesl.addPropsj(indexPlayer, store.dianjiButtonNum);
                                     shenji.Dismiss();
                                 } break;
                         }
@@ -1603,7 +1603,7 @@ public class yindong : MonoBehaviour
                     jifei = jifei / 2;
                     Role.Bank_Money -= jifei;
                     role[Role.dipiPlayer[x, y] - 1].jiaqian(jifei);
-                    role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, jifei, (int)indexPlayer);
+                    role[indexPlayer].ForceQuqian(Role.dipiPlayer[x, y] - 1, jifei, indexPlayer);
                     Debug.Log("ai扣钱");
                 }
                 else
@@ -1620,7 +1620,7 @@ public class yindong : MonoBehaviour
             {
                 if (jifei > role[indexPlayer].GetMoney())
                 {
-                    role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, jifei, (int)indexPlayer);
+                    role[indexPlayer].ForceQuqian(Role.dipiPlayer[x, y] - 1, jifei, indexPlayer);
                     Debug.Log("ai扣钱");
                 }
                 else
@@ -1641,7 +1641,7 @@ public class yindong : MonoBehaviour
                 {
                     Role.Bank_Money -= NEWjifei;
                     role[Role.dipiPlayer[x, y] - 1].jiaqian(NEWjifei);
-                    role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, NEWjifei, (int)indexPlayer);
+                    role[indexPlayer].ForceQuqian(Role.dipiPlayer[x, y] - 1, NEWjifei, indexPlayer);
                 }
                 else
                 {
@@ -1657,7 +1657,7 @@ public class yindong : MonoBehaviour
                 int jifei = !isDoubleMoney ? Role.dipiGLMoney[Role.dipiLevel[x, y] - 1] : Role.dipiGLMoney[Role.dipiLevel[x, y] - 1] * 2;
                 if (jifei > role[indexPlayer].GetMoney())
                 {
-                    role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, jifei, (int)indexPlayer);
+                    role[indexPlayer].ForceQuqian(Role.dipiPlayer[x, y] - 1, jifei, indexPlayer);
                 }
                 else
                 {
@@ -1924,7 +1924,7 @@ public class yindong : MonoBehaviour
                                     {
                                         Role.Bank_Money -= NEWjifei;
                                         role[Role.dipiPlayer[x, y] - 1].jiaqian(NEWjifei);
-                                        role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, NEWjifei, (int)indexPlayer);
+                                        role[indexPlayer].ForceQuqian(Role.dipiPlayer[x, y] - 1, NEWjifei, indexPlayer);
                                     }
                                     else
                                     {
@@ -1940,7 +1940,7 @@ public class yindong : MonoBehaviour
                                     int jifei = !isDoubleMoney ? Role.dipiGLMoney[Role.dipiLevel[x, y] - 1] : Role.dipiGLMoney[Role.dipiLevel[x, y] - 1] * 2;
                                     if (jifei > role[indexPlayer].GetMoney())
                                     {
-                                        role[indexPlayer].ForceQuqian((int)Role.dipiPlayer[x, y] - 1, jifei, (int)indexPlayer);
+                                        role[indexPlayer].ForceQuqian(Role.dipiPlayer[x, y] - 1, jifei, indexPlayer);
                                     }
                                     else
                                     {

@@ -40,19 +40,19 @@ public class GameMenu : MonoBehaviour {
 		yidong = GameObject.Find("JuqingManager").GetComponent<yindong>();
 		UIPanel gameMenuMain = gameMenu.GetComponentInChildren<UIPanel>();
 		
-        ((UIButton)buttons[0]).SetValueChangedDelegate(btnContinue);
+        buttons[0].SetValueChangedDelegate(btnContinue);
 		
-		((UIButton)buttons[1]).SetValueChangedDelegate(btnSaveGame);
+		buttons[1].SetValueChangedDelegate(btnSaveGame);
 		
-		((UIButton)buttons[2]).SetValueChangedDelegate(btnMusic);
+		buttons[2].SetValueChangedDelegate(btnMusic);
         
-        ((UIButton)buttons[3]).SetValueChangedDelegate(btnHelp);
+        buttons[3].SetValueChangedDelegate(btnHelp);
 
-        ((UIButton)buttons[4]).SetValueChangedDelegate(btnToMain);
+        buttons[4].SetValueChangedDelegate(btnToMain);
 		
-        ((UIButton)buttons[5]).SetValueChangedDelegate(btnQuit);
+        buttons[5].SetValueChangedDelegate(btnQuit);
 		
-        ((UIButton)buttons[6]).SetValueChangedDelegate(btnQuitzi);
+        buttons[6].SetValueChangedDelegate(btnQuitzi);
 		
 		foreach(UIButton b in tsbutton)
 		{
