@@ -372,9 +372,7 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
 
 
     public int GetPlayerZongMoney(){
-        int money = 0;
-        money = this.money + this.deposit;
-        return money;
+        return money + deposit;
     }
 
 
@@ -445,10 +443,8 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
     }
 
     public int ChengFaqian(int xuqu) {
-        int qian ;
         int wuzu = xuqu > deposit ? deposit : xuqu ;
-        qian = ( int )( wuzu * ( yindong.Interest_rate *10 ) );
-        return qian ;
+        return ( int )( wuzu * ( yindong.Interest_rate *10 ) );
     }
 
     /// <summary>
@@ -617,10 +613,8 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
     }
 
     public void fuchouKa(int faqiren,int ziji , int type){
-        int rand = 0 ;
-        
         ArrayList arraylist = GetPlayerDipi(ziji);
-         rand = UnityEngine.Random.Range( 0 , arraylist.Count );
+         int rand = UnityEngine.Random.Range( 0 , arraylist.Count );
          int[] nums = new int[2];
          if( arraylist.Count != 0 ){
             nums = (int[])arraylist[rand];
@@ -671,9 +665,8 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
                 bl = false;
             }
         }
-        int rand = 0;
         ArrayList arraylist = GetPlayerDipi(ran);
-        rand = UnityEngine.Random.Range(0, arraylist.Count);
+        int rand = UnityEngine.Random.Range(0, arraylist.Count);
         int[] nums = new int[2];
         if (arraylist.Count != 0) {
             nums = (int[])arraylist[rand];

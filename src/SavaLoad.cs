@@ -66,7 +66,6 @@ public class SavaLoad: MonoBehaviour
     /// <param name="name"></param>
     /// <param name="data"></param>
     public static void SaveIntMulArray( int Ident, string name ,int[,] data ) {
-        int hangNum = 5 ;
         for (int i = 0; i < data.GetLength(0); i++) {
             for (int j = 0; j < data.GetLength(1); j++) {
                 string fullname = Ident + "" + name + "" + i + "" + j;

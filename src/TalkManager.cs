@@ -60,8 +60,7 @@ public static TalkManager instance;
     public void RandomTiMu( UIPanel mgr ){
 
         TalkSuccess = false;
-        int maxqustion = question.getCount();
-        RandomIndex = Random.Range(0, maxqustion);
+        RandomIndex = Random.Range(0, question.getCount());
         currentData = question.initData(RandomIndex);
 
         RightIndex = currentData.selected;
@@ -76,7 +75,6 @@ public static TalkManager instance;
 
 	private void TalkSelectChange(IUIObject obj)
     {
-        string info = question.getInfo();
 		for (int i = 0; i < SelectItem.Length; i++) { 
 			if (SelectItem[i].Equals(obj.name))
 			{

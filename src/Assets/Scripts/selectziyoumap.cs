@@ -49,7 +49,7 @@ public class selectziyoumap : MonoBehaviour {
                 Loading.chushiMoney = initMoney;
                 Loading.chushiMosi = initMosi;
                 Loading.index = 1;
-                Loading.gameModel = GameModel.NORMAL; ;
+                Loading.gameModel = GameModel.NORMAL;
                 ui.BringIn("Loading");
                 uiTgbtn[0].SetState(0);
                 uiTgbtn[1].SetState(0);

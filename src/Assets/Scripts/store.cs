@@ -142,7 +142,7 @@ public class store : MonoBehaviour
                 {
                     //表示神州
                     yindong.sjType = 2;
-                    dianjiButtonNum = 0; ;
+                    dianjiButtonNum = 0;
                     shenjiText.Text = "确定购买" + PropName[0] + "？需要使用" + moneyProp[0] + "元.";
                     MusicManager.MM.PlayAudio(MusicManager.MM.Prompt);
                     shenji.BringIn();

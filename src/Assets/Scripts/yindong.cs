@@ -1801,7 +1801,7 @@ public class yindong : MonoBehaviour
                                 {
                                     TishiMark.instance.CreateTiShi(role[indexPlayer].roleName + "使用了飞弹卡.");
                                     role[indexPlayer].feidanKa(x, y);
-                                    Role.dipiFeng[x, y] = 0; ;
+                                    Role.dipiFeng[x, y] = 0;
                                 }
                                 if (Role.dipiLevel[x, y] != 0)
                                 {

@@ -27,10 +27,8 @@ public class TishiMark : MonoBehaviour {
 	
 	public void CreateTiShi(string str)
 	{
-		//要输出的字符串
-		string TIShiStr = str;
 		//加入队列
-		que.Enqueue(TIShiStr);
+		que.Enqueue(str);
 	}
 	
 	//执行其它方法
@@ -42,9 +40,7 @@ public class TishiMark : MonoBehaviour {
 			
 			GameObject go =  (GameObject)Instantiate(obj, point.position,Quaternion.identity);
 			TiShiItem ti = go.GetComponent<TiShiItem>();
-			string str2 =  que.Dequeue().ToString();
-			
-			ti.SetSpriteText(str2,endPoint);
+			ti.SetSpriteText(que.Dequeue().ToString(),endPoint);
 			isTSGameObj = true;
 		}
 

@@ -22,12 +22,9 @@ public class GameSave : MonoBehaviour {
 		}
 	static void SaveRoleBase(int ident )
 		{
-		int [,]dipiLevel =Role.dipiLevel;
-		int [,]dipiPlayer =Role.dipiPlayer;
-		int [,]dipiFeng =Role.dipiFeng;
-		SavaLoad.SaveIntMulArray(ident,"DengJi",dipiLevel);
-		SavaLoad.SaveIntMulArray(ident,"GuiShu",dipiPlayer);
-		SavaLoad.SaveIntMulArray(ident,"ChaFeng",dipiFeng);
+		SavaLoad.SaveIntMulArray(ident,"DengJi",Role.dipiLevel);
+		SavaLoad.SaveIntMulArray(ident,"GuiShu",Role.dipiPlayer);
+		SavaLoad.SaveIntMulArray(ident,"ChaFeng",Role.dipiFeng);
 	}
 	//存储地皮数据
 	static void LoadRoleBase(int ident)
@@ -47,26 +44,16 @@ public class GameSave : MonoBehaviour {
 			xy[0] =role.x;
 			xy[1] =role.y;
 			SavaLoad.SaveIntArray(ident,sPr+"xy",xy);
-			int[] arrLpro =role.arrayLProp;
-			SavaLoad.SaveIntArray(ident,sPr+"arrayLProp", arrLpro);
-			int[,] arrMulPro =role.arrayProp ;
-			SavaLoad.SaveIntMulArray(ident,sPr+"propArray", arrMulPro);
-			int r =role.isAi ? 1:0;
-			SavaLoad.SaveInt(ident,sPr+"Ai", r);
-			int fx =role.lastFx;
-			SavaLoad.SaveInt(ident,sPr+"LastFx", fx);
-			int pri =role.isPrison ?1 :0;
-			SavaLoad.SaveInt(ident,sPr+"Prison", pri);
-			int gOver =role.isGameOver?1:0;
-			SavaLoad.SaveInt(ident,sPr+"GameOver", gOver);
-			int[] HHPro =role.arrayHHProp;
-			SavaLoad.SaveIntArray(ident,sPr+"Buff", HHPro); 
-			int mon =role.GetMoney();
-			SavaLoad.SaveInt(ident,sPr+"Money", mon); 
-			int dep =role.GetDeposit();
-			SavaLoad.SaveInt(ident,sPr+"deposit", dep); 
-			int index =role.roleIndex;
-			SavaLoad.SaveInt(ident,sPr+"roleindex", index); 
+			SavaLoad.SaveIntArray(ident,sPr+"arrayLProp", role.arrayLProp);
+			SavaLoad.SaveIntMulArray(ident,sPr+"propArray", role.arrayProp);
+			SavaLoad.SaveInt(ident,sPr+"Ai", role.isAi ? 1:0);
+			SavaLoad.SaveInt(ident,sPr+"LastFx", role.lastFx);
+			SavaLoad.SaveInt(ident,sPr+"Prison", role.isPrison ?1 :0);
+			SavaLoad.SaveInt(ident,sPr+"GameOver", role.isGameOver?1:0);
+			SavaLoad.SaveIntArray(ident,sPr+"Buff", role.arrayHHProp); 
+			SavaLoad.SaveInt(ident,sPr+"Money", role.GetMoney()); 
+			SavaLoad.SaveInt(ident,sPr+"deposit", role.GetDeposit()); 
+			SavaLoad.SaveInt(ident,sPr+"roleindex", role.roleIndex); 
 		}
 		
 	}
@@ -82,27 +69,21 @@ public class GameSave : MonoBehaviour {
 			role.y =xy[1];
 			SavaLoad.LoadIntArray(ident,sPr+"arrayLProp", ref role.arrayLProp);
 			SavaLoad.LoadIntMulArray(ident,sPr+"propArray", ref role.arrayProp );
-			int r2 =0;
-			SavaLoad.LoadInt(ident,sPr+"Ai", ref r2);
-			bool r =false;
-			r =r2>0 ? true:false;
-			 role.isAi=r;
+			int r =0;
+			SavaLoad.LoadInt(ident,sPr+"Ai", ref r);
+			 role.isAi=r>0;
 			SavaLoad.LoadInt(ident,sPr+"LastFx", ref role.lastFx);
-			int pri2 =0;;
-			SavaLoad.LoadInt(ident,sPr+"Prison", ref pri2);
-			bool pri =false;
-			pri =pri2>0 ? true:false;
-			role.isPrison =pri;
-			int gOver2 =0;
-			SavaLoad.LoadInt(ident,sPr+"GameOver", ref gOver2);
-			bool gOver =false;
-			gOver =gOver2>0 ? true:false;
-			 role.isGameOver =gOver;
+			int pri =0;
+			SavaLoad.LoadInt(ident,sPr+"Prison", ref pri);
+			role.isPrison =pri>0;
+			int gOver =0;
+			SavaLoad.LoadInt(ident,sPr+"GameOver", ref gOver);
+			 role.isGameOver =gOver>0;
 			SavaLoad.LoadIntArray(ident,sPr+"Buff", ref role.arrayHHProp); 
 			int mon =0;
 			SavaLoad.LoadInt(ident,sPr+"Money", ref mon);
 			role.setMoney(mon); 
-		    int dep=0;;
+		    int dep=0;
 			SavaLoad.LoadInt(ident,sPr+"deposit", ref dep);
 			role.setDeposit(dep); 
 			SavaLoad.LoadInt(ident,sPr+"roleindex", ref role.roleIndex);
@@ -113,31 +94,22 @@ public class GameSave : MonoBehaviour {
 	}
 	 public static void SaveMission( int ident) {
 		 //各实例当前回合数保存
-		int rouds = yindong.Rounds;
-		SavaLoad.SaveInt(ident, "HuiHeShu", rouds);
+		SavaLoad.SaveInt(ident, "HuiHeShu", yindong.Rounds);
 		 //各实例地图
-		int map =Loading.map;
-		SavaLoad.SaveInt(ident, "map", map);
-		 int MapLevel =Role.initMap;
-		SavaLoad.SaveInt(ident, "initmap", MapLevel);
+		SavaLoad.SaveInt(ident, "map", Loading.map);
+		SavaLoad.SaveInt(ident, "initmap", Role.initMap);
 		//当前行动人物
-	    int indexplayer = yindong.indexPlayer;	 
-		SavaLoad.SaveInt(ident, "indexPlayer", indexplayer);
+		SavaLoad.SaveInt(ident, "indexPlayer", yindong.indexPlayer);
 		//时间控制
-		int timenum = PlayPanelControl.ppc.timeNum;
-		SavaLoad.SaveInt(ident, "TimeNum", timenum);
+		SavaLoad.SaveInt(ident, "TimeNum", PlayPanelControl.ppc.timeNum);
 		 //保存玩家角色选择
-		int []ridenx =Loading.roleIndex;
-		SavaLoad.SaveIntArray(ident, "roleIndex", ridenx);
+		SavaLoad.SaveIntArray(ident, "roleIndex", Loading.roleIndex);
 		 //保存玩家初始化默认批次
-		int mosi =Loading.chushiMosi;
-		SavaLoad.SaveInt(ident, "chushiMosi", mosi);
+		SavaLoad.SaveInt(ident, "chushiMosi", Loading.chushiMosi);
 		 //银行资金
-		int ban =Role.Bank_Money;
-		SavaLoad.SaveInt(ident, "BankMoney", ban);
+		SavaLoad.SaveInt(ident, "BankMoney", Role.Bank_Money);
 		 //大厂大会渐涨
-    	int dcdh =yindong.yind.DCDH;
-		SavaLoad.SaveInt(ident, "DCDHJF", dcdh);
+		SavaLoad.SaveInt(ident, "DCDHJF", yindong.yind.DCDH);
 	 }
 			 
 	 
@@ -170,8 +142,7 @@ public class GameSave : MonoBehaviour {
 	 //读取最后地图
 	  public static int LoadNormalMapIndex()
 	 {
-		int map =	PlayerPrefs.GetInt("NormalMapIndex");
-		 return map;
+		 return PlayerPrefs.GetInt("NormalMapIndex");
 	 }
 	 //保存当前标识结束类型
 	 public static void SaveIdent(int ident )
@@ -182,8 +153,7 @@ public class GameSave : MonoBehaviour {
 	 //读取地皮标识
 	  public static int LoadIdent()
 	 {
-		int ident =	PlayerPrefs.GetInt("Ident");
-		 return ident;
+		 return PlayerPrefs.GetInt("Ident");
 	 }
 	 //保存当前锦囊地图
 	  public static void SaveJqMap()
@@ -194,8 +164,7 @@ public class GameSave : MonoBehaviour {
 	 //读取锦囊地图
 	  public static int LoadJqMap()
 	 {
-		int map =	PlayerPrefs.GetInt("JqMap");
-		 return map;
+		 return PlayerPrefs.GetInt("JqMap");
 	 }
 	 //是否存档
 	  public static void SaveIsCundang(int ident)
@@ -206,18 +175,15 @@ public class GameSave : MonoBehaviour {
 	 //读取存档
 	  public static int LoadIsCundang(int ident)
 	 {
-		int isLoad =	PlayerPrefs.GetInt(ident+"isCundang");
-		 return isLoad;
+		 return PlayerPrefs.GetInt(ident+"isCundang");
 	 }
 	 //保存游戏分数排行
 	 public static void SavePaiHange(paihang _pai,int datalength)
 	 {
-		paihang[] _paihang =new paihang[datalength];
-		_paihang=LoadPaiHange(datalength);
-		int myMoney =_pai.money;
+		paihang[] _paihang =LoadPaiHange(datalength);
 		for(int i=0;i<_paihang.Length;i++)
 		{
-			if(myMoney>_paihang[i].money)
+			if(_pai.money>_paihang[i].money)
 			{
 				
 				for(int j =_paihang.Length-1;j>i;j--)

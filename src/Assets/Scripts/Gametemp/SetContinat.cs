@@ -13,16 +13,12 @@ public class SetContinat : MonoBehaviour {
 	public  void iniScrollList(GameJsonData gjd)
 	{
 			list.ClearList(true);
-			GameObject b     = null;		
-		    b = ( GameObject )Instantiate( text, Vector3.zero, Quaternion.identity );
-			UIListItem item =null;
-			item =b.GetComponent<UIListItem>();
+		    GameObject b = ( GameObject )Instantiate( text, Vector3.zero, Quaternion.identity );
+			UIListItem item =b.GetComponent<UIListItem>();
 		    SpriteText st =item.GetComponentInChildren<SpriteText>();
 		    st.Text =gjd.text.Trim();
-		    float offY =0;
-		    float  count =0;
-	    	count    = st.maxWidth;//每行字符数
-	        offY =(st.Text.Length/count*Mathf.RoundToInt((st.characterSize >1?st.characterSize:0)+st.characterSpacing));//每行偏移数
+	    	float count = st.maxWidth;//每行字符数
+	        float offY =(st.Text.Length/count*Mathf.RoundToInt((st.characterSize >1?st.characterSize:0)+st.characterSpacing));//每行偏移数
 		    st.transform.position = new Vector3(st.transform.position.x, st.transform.position.y+(offY/2),st.transform.position.z);
 			item.Setup(st.maxWidth+2,Mathf.Abs(offY)+Mathf.RoundToInt(st.characterSize+st.characterSpacing));
 			list.AddItem(item);

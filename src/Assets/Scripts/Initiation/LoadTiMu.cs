@@ -19,10 +19,8 @@ public class LoadTiMu : MonoBehaviour {
 
    public static void loadAllResources(string filename,ArrayList list)
 {
-		    string f_name =null;
-			
   		    StreamReader sr = null;
-			f_name =Application.dataPath + "/Plugins/Android/assets/"+filename+".txt";
+			string f_name =Application.dataPath + "/Plugins/Android/assets/"+filename+".txt";
      		try
      		 {
      		   sr = File.OpenText(f_name);
@@ -55,10 +53,8 @@ public class LoadTiMu : MonoBehaviour {
 }
 	public static timuData loadOneResources(string filename,int index)
 {
-		    string f_name =null;
-			
   		    StreamReader sr = null;
-			f_name =Application.dataPath + "/Plugins/Android/assets/"+filename+".txt";
+			string f_name =Application.dataPath + "/Plugins/Android/assets/"+filename+".txt";
      		try
      		 {
      		   sr = File.OpenText(f_name);

@@ -38,7 +38,6 @@ public class GameMenu : MonoBehaviour {
         gm = this;
 		ident = GameSave.LoadIdent();
 		yidong = GameObject.Find("JuqingManager").GetComponent<yindong>();
-		UIPanel gameMenuMain = gameMenu.GetComponentInChildren<UIPanel>();
 		
         buttons[0].SetValueChangedDelegate(btnContinue);
 		

@@ -136,8 +136,7 @@ public class Loading : MonoBehaviour {
 		for(int j = 0;j<4;j++)
 		{
 			yindong.role[j]= new Role(j,(j==0?false:true), roleIndex[j],chushiMoney);
-			int m = yindong.role[j].GetMoney();
-			Role.Bank_Money +=m;
+			Role.Bank_Money +=yindong.role[j].GetMoney();
 		}
 		//初始化角色第几次走时处理
 		switch (chushiMosi)
