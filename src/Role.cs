@@ -259,18 +259,18 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
                     num++;
                 }
             }
-            int[] ninty = new int[num];
+            int[] heldProps = new int[num];
             num = 0;
             for (int i = 0;i < arrayLProp.Length ; i++)
             {
                 if (arrayLProp[i] > 0)
                 {
-                    ninty[num] = i;
+                    heldProps[num] = i;
                     num++;
                 }
             }
-            int r = UnityEngine.Random.Range(0, ninty.Length);
-            arrayLProp[ninty[r]]--;
+            int r = UnityEngine.Random.Range(0, heldProps.Length);
+            arrayLProp[heldProps[r]]--;
              arrayPropPl();
         }
     }
@@ -283,18 +283,18 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
 
         if (!isAi)
         {
-            int nuu = 68;
+            int jiange = 68;
             if (!isYe) {
                 for (int i = 0; i < 15; i++) {
                     if (arrayProp[i, 0] != 0 && i < 8) {
 
-                        AirVector3.Set(mark.transform.position.x + i * nuu, mark.transform.position.y, mark.transform.position.z);
+                        AirVector3.Set(mark.transform.position.x + i * jiange, mark.transform.position.y, mark.transform.position.z);
                         Prop[arrayProp[i, 1]].transform.position = AirVector3;
 
-                        AirVector3.Set(mark.transform.position.x - 8 +  i * nuu , mark.transform.position.y - 14, mark.transform.position.z - 1);
+                        AirVector3.Set(mark.transform.position.x - 8 +  i * jiange , mark.transform.position.y - 14, mark.transform.position.z - 1);
                         Propzi[arrayProp[i, 1]].transform.position = AirVector3;
 
-                        AirVector3.Set(mark.transform.position.x - 30 + i * nuu, mark.transform.position.y + 24, mark.transform.position.z - 1);
+                        AirVector3.Set(mark.transform.position.x - 30 + i * jiange, mark.transform.position.y + 24, mark.transform.position.z - 1);
                         PropziNum[arrayProp[i, 1]].Text = arrayProp[i, 0] + "";
                         PropziNum[arrayProp[i, 1]].transform.position = AirVector3;
                     }
@@ -303,13 +303,13 @@ public Role(int index,bool isAI,int RoleIndex,int init ){
             else {
                  for (int i = 0; i < 15; i++) {
                     if (arrayProp[i,0] != 0&&i>=8) {
-                        AirVector3.Set(mark.transform.position.x+((i-8) * nuu), mark.transform.position.y, mark.transform.position.z);
+                        AirVector3.Set(mark.transform.position.x+((i-8) * jiange), mark.transform.position.y, mark.transform.position.z);
                         Prop[arrayProp[i, 1]].transform.position = AirVector3;
 
-                        AirVector3.Set(mark.transform.position.x - 8 +((i - 8) * nuu), mark.transform.position.y-14, mark.transform.position.z - 1);
+                        AirVector3.Set(mark.transform.position.x - 8 +((i - 8) * jiange), mark.transform.position.y-14, mark.transform.position.z - 1);
                         Propzi[arrayProp[i, 1]].transform.position = AirVector3;
 
-                        AirVector3.Set(mark.transform.position.x - 30 + ((i - 8) * nuu), mark.transform.position.y+24, mark.transform.position.z - 1);
+                        AirVector3.Set(mark.transform.position.x - 30 + ((i - 8) * jiange), mark.transform.position.y+24, mark.transform.position.z - 1);
                         PropziNum[arrayProp[i, 1]].Text = arrayProp[i, 0] + "";
                         PropziNum[arrayProp[i, 1]].transform.position = AirVector3;
                     }

@@ -152,15 +152,15 @@ public class select : MonoBehaviour
             case "select button":
                 if (index < 4)
                 {
-                    int nnn = 0;
+                    int others = 0;
                     for (int kk = 0; kk < arrayRole.Length; kk++)
                     {
                         if (arrayRole[kk] != indexRenwu)
                         {
-                            nnn++;
+                            others++;
                         }
                     }
-                    if (nnn == 4)
+                    if (others == 4)
                     {
                         playName[index].SetState(indexRenwu);
                         player[index].SetState(indexRenwu);

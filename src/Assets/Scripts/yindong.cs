@@ -873,15 +873,15 @@ public class yindong : MonoBehaviour
                 if (isRun && yd != null)
                 {
                     MusicManager.MM.PlayAudio(MusicManager.MM.Mobile);
-                    Vector3 ad = player[indexPlayer].transform.position;
+                    Vector3 start = player[indexPlayer].transform.position;
                     AirVector3.Set(yd.transform.position.x, yd.transform.position.y + 40, yd.transform.position.z - 2);
-                    Vector3 ae = AirVector3;
-                    Quaternion af = player[indexPlayer].transform.rotation;
-                    player[indexPlayer].transform.LookAt(ae);
-                    float ag = Vector3.Distance(ad, ae);
-                    player[indexPlayer].transform.Translate(Vector3.forward * Mathf.Min(ag, speed * low * Time.deltaTime));
-                    player[indexPlayer].transform.rotation = af;
-                    if ((ae - player[indexPlayer].transform.position).sqrMagnitude < 0.25f)
+                    Vector3 target = AirVector3;
+                    Quaternion rotation = player[indexPlayer].transform.rotation;
+                    player[indexPlayer].transform.LookAt(target);
+                    float distance = Vector3.Distance(start, target);
+                    player[indexPlayer].transform.Translate(Vector3.forward * Mathf.Min(distance, speed * low * Time.deltaTime));
+                    player[indexPlayer].transform.rotation = rotation;
+                    if ((target - player[indexPlayer].transform.position).sqrMagnitude < 0.25f)
                     {
 
                         MusicManager.MM.Mobile.Stop();
@@ -1294,10 +1294,10 @@ public class yindong : MonoBehaviour
     #endregion
     private void AiUseProp()
     {
-        int id = role[indexPlayer].GetMoney();
+        int money = role[indexPlayer].GetMoney();
         int r = UnityEngine.Random.Range(1, 11);
 
-        if (role[indexPlayer].arrayLProp[1] > 0 && id < 10000)
+        if (role[indexPlayer].arrayLProp[1] > 0 && money < 10000)
         {
             role[indexPlayer].arrayHHProp[Role.PROP_baoxian] = 6;
             role[indexPlayer].arrayLProp[1]--;
@@ -1384,7 +1384,7 @@ public class yindong : MonoBehaviour
             UsePropTX(indexPlayer, 7);
         }
 
-        else if (role[indexPlayer].arrayLProp[8] > 0 && id > 15000 && role[indexPlayer].propNum - role[indexPlayer].arrayLProp[8] == 0)
+        else if (role[indexPlayer].arrayLProp[8] > 0 && money > 15000 && role[indexPlayer].propNum - role[indexPlayer].arrayLProp[8] == 0)
         {
             storesl.AIaddProp(indexPlayer, 3);
             role[indexPlayer].arrayLProp[8]--;
@@ -1971,10 +1971,10 @@ public class yindong : MonoBehaviour
                         }
                         if (r > 7)
                         {
-                            int nid = role[indexPlayer].isShangjin ? 4000 : 2000;
+                            int qian = role[indexPlayer].isShangjin ? 4000 : 2000;
                             role[indexPlayer].sjAddProp();
-                            role[indexPlayer].jiaqian(nid);
-                            Role.Bank_Money -= nid;
+                            role[indexPlayer].jiaqian(qian);
+                            Role.Bank_Money -= qian;
                         }
                         role[indexPlayer].isShangjin = false;
                         isSel = false;
@@ -2081,28 +2081,28 @@ public class yindong : MonoBehaviour
                     {
                         int mon = Role.initMoney[Role.initMap];
                         int bl = 0;
-                        int nid = 0;
+                        int qian = 0;
                         if (role[indexPlayer].GetMoney() > mon * 0.6 && role[indexPlayer].GetMoney() < mon * 1.5)
                         {
                             bl = UnityEngine.Random.Range(1, 4);
-                            nid = role[indexPlayer].GetMoney() * bl / 10;
-                            role[indexPlayer].cunkuan(nid);
+                            qian = role[indexPlayer].GetMoney() * bl / 10;
+                            role[indexPlayer].cunkuan(qian);
 
 
                         }
                         else if (role[indexPlayer].GetMoney() > mon * 1.5)
                         {
                             bl = UnityEngine.Random.Range(2, 5);
-                            nid = role[indexPlayer].GetMoney() * bl / 10;
-                            role[indexPlayer].cunkuan(nid);
+                            qian = role[indexPlayer].GetMoney() * bl / 10;
+                            role[indexPlayer].cunkuan(qian);
 
 
                         }
                         else if (role[indexPlayer].GetMoney() < mon * 0.6 && role[indexPlayer].GetMoney() > mon * 0.3)
                         {
                             bl = UnityEngine.Random.Range(3, 6);
-                            nid = role[indexPlayer].GetDeposit() * bl / 10;
-                            role[indexPlayer].qukuan(nid);
+                            qian = role[indexPlayer].GetDeposit() * bl / 10;
+                            role[indexPlayer].qukuan(qian);
 
                         }
                         else if (role[indexPlayer].GetMoney() < mon * 0.3)

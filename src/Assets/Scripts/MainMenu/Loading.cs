@@ -127,8 +127,8 @@ public class Loading : MonoBehaviour {
 		}
 		mapNum.SetDFGCMap (map);
 		cameraLook c = Camera.mainCamera.GetComponentInChildren<cameraLook>();
-		yindong i =  Juqing.GetComponentInChildren<yindong>();
-		i.player = new PackedSprite[4];
+		yindong yd =  Juqing.GetComponentInChildren<yindong>();
+		yd.player = new PackedSprite[4];
 		SetBgTexture bg = gob.GetComponentInChildren<SetBgTexture>();
 		UIManager.instance.uiCameras[0].camera.enabled = true;
 		UIManager.instance.uiCameras[0].camera.gameObject.SetActiveRecursively(true);
@@ -162,7 +162,7 @@ public class Loading : MonoBehaviour {
 				}
 				break;
 		}
-		i.initActor ();
+		yd.initActor ();
 		switch(gameModel)
 		{
 		case GameModel.NORMAL:
@@ -179,29 +179,29 @@ public class Loading : MonoBehaviour {
 			break;
 		}
 		bg.SetTexture(map);
-		c.init (i);
-		for (int j = 0; j < i.player.Length; j++) 
+		c.init (yd);
+		for (int j = 0; j < yd.player.Length; j++) 
 		{
-			i.createActor (j, ACTORTYPE.ACTOR_ZHUJUE,roleIndex[j],gob);
-			i.xtx[j].controlIsEnabled = false;
-			i.xtx[j].SetState(roleIndex[j]);
+			yd.createActor (j, ACTORTYPE.ACTOR_ZHUJUE,roleIndex[j],gob);
+			yd.xtx[j].controlIsEnabled = false;
+			yd.xtx[j].SetState(roleIndex[j]);
 		}
 		if(gameModel != GameModel.CONTINUE)
 		{
-			i.sjRoleXY();
+			yd.sjRoleXY();
 		}else
 		{
-			for(int j = 0; j < i.player.Length; j++)
+			for(int j = 0; j < yd.player.Length; j++)
 			{
 				int k = mapNum.DFGCmapSz[yindong.role[j].x,yindong.role[j].y];
-				i.AirVector3.Set(i.map[k].transform.position.x,
-				                 i.map[k].transform.position.y + 40f,
-				                 i.map[k].transform.position.z-2f);
-				i.player[j].transform.position = i.AirVector3;
+				yd.AirVector3.Set(yd.map[k].transform.position.x,
+				                 yd.map[k].transform.position.y + 40f,
+				                 yd.map[k].transform.position.z-2f);
+				yd.player[j].transform.position = yd.AirVector3;
 				if(j==0)
 				{
-					i.x = yindong.role[yindong.indexPlayer].x;
-					i.y = yindong.role[yindong.indexPlayer].y;
+					yd.x = yindong.role[yindong.indexPlayer].x;
+					yd.y = yindong.role[yindong.indexPlayer].y;
 				}
 			}
 		}
